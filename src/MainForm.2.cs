@@ -209,6 +209,7 @@ namespace wallstat1{
             }
 
             tmp = sr.ReadLine().Split(new char[]{','});
+            if(model_number==1){ground(k,tmp);}
             for(st=i+1;st<=EleInc;st++)
             {
              tmp = sr.ReadLine().Split(new char[]{','});
@@ -254,6 +255,7 @@ namespace wallstat1{
             label5.Text = k.ToString();
             Read_Nmax = k;
             tmp = sr.ReadLine().Split(new char[]{','});
+            if(model_number==1){ground(k,tmp);}
             for(st=i+1;st<=EleInc;st++)
             {
              tmp = sr.ReadLine().Split(new char[]{','});
@@ -327,6 +329,50 @@ namespace wallstat1{
 
 
 
+
+    //the ground motion of step k, read with the first model
+    private void ground(int k, string[] tmp)
+    {
+      GlobalX[k] = double.Parse(tmp[0]);
+      GlobalY[k] = double.Parse(tmp[1]);
+      GlobalZ[k] = double.Parse(tmp[2]);
+      if(Gx1<GlobalX[k]){Gx1=GlobalX[k];}
+      if(Gx2>GlobalX[k]){Gx2=GlobalX[k];}
+      if(Gy1<GlobalY[k]){Gy1=GlobalY[k];}
+      if(Gy2>GlobalY[k]){Gy2=GlobalY[k];}
+      if(Gz1<GlobalZ[k]){Gz1=GlobalZ[k];}
+      if(Gz2>GlobalZ[k]){Gz2=GlobalZ[k];}
+    }
+
+    //node, spring and step arrays for the models loaded in the window
+    private void traj_array(int elements, int springs)
+    {
+      input.init_array(elements, springs);
+      TrajX = new float[elements,2001];
+      TrajY = new float[elements,2001];
+      TrajZ = new float[elements,2001];
+      TrajForceX = new float[elements,2001];
+      TrajForceY = new float[elements,2001];
+      TrajForceZ = new float[elements,2001];
+      TrajBreakFlag = new int[springs,2001];
+      t_lx0 = new float[springs,2001];
+      t_mx0 = new float[springs,2001];
+      t_nx0 = new float[springs,2001];
+      t_ly0 = new float[springs,2001];
+      t_my0 = new float[springs,2001];
+      t_ny0 = new float[springs,2001];
+      t_lz0 = new float[springs,2001];
+      t_mz0 = new float[springs,2001];
+      t_nz0 = new float[springs,2001];
+      t_pf_y1 = new int[springs,2001];
+      t_pf_y2 = new int[springs,2001];
+      t_pf_z1 = new int[springs,2001];
+      t_pf_z2 = new int[springs,2001];
+      t_mf_y1 = new int[springs,2001];
+      t_mf_y2 = new int[springs,2001];
+      t_mf_z1 = new int[springs,2001];
+      t_mf_z2 = new int[springs,2001];
+    }
 
     private void func_roof( double dis_x,double dis_y,double deg,string roof_text)
     {

@@ -20,9 +20,9 @@ namespace wallstat1
 				sin =new System.IO.StreamReader(args1, System.Text.Encoding.Default);
 				s=sin.ReadLine().Split(',');
 				
-				this.EleInc =int.Parse(s[0]);
-				this.SprInc =int.Parse(s[1]);
-                this.template = s[2];
+				EleInc =int.Parse(s[0]);
+				SprInc =int.Parse(s[1]);
+                template = s[2];
 				
 				ElementMax=EleInc;
 				SpringMax =SprInc;
@@ -556,9 +556,9 @@ namespace wallstat1
 				sin =new System.IO.StreamReader(TrajectoryFiles[1], System.Text.Encoding.Default);
 				s=sin.ReadLine().Split(',');
 				
-				this.EleInc =int.Parse(s[0]);
-				this.SprInc =int.Parse(s[1]);
-                this.template = s[2];
+				EleInc =int.Parse(s[0]);
+				SprInc =int.Parse(s[1]);
+                template = s[2];
 				
 				ElementMax=EleInc*trj_number;
 				SpringMax =SprInc*trj_number;

@@ -305,6 +305,7 @@ namespace wallstat1 {
                 {
                     r2 = new System.IO.StreamReader(ofd.FileName, System.Text.Encoding.Default);
                     this.textBox4.Text = ofd.FileName;
+                    j = 0;
                     while (r2.Peek() > -1) {
                         j++;
                         buf = r2.ReadLine().Split(',');
@@ -322,6 +323,39 @@ namespace wallstat1 {
                 }
             }
             button12.Enabled = true;
+        }
+
+        private void button1_Click(object sender, System.EventArgs e) {
+            System.Windows.Forms.OpenFileDialog ofd = new OpenFileDialog();
+
+            ofd.Filter = "TRJファイル(*.trj)|*.trj|すべてのファイル(*.*)|*.*";
+            ofd.Title = "軌跡ﾌｧｲﾙを選んでください";
+
+            model_number = 1;
+
+            if (ofd.ShowDialog() == DialogResult.OK) {
+                this.textBox1.Text = ofd.FileName;
+
+                System.IO.StreamReader sr1 = new System.IO.StreamReader(this.textBox1.Text, System.Text.Encoding.Default);
+                string[] buf = sr1.ReadLine().Split(',');
+                sr1.Close();
+
+                //room for the models of the other rows
+                traj_array(int.Parse(buf[0]) * 20 + 1000, int.Parse(buf[1]) * 20 + 1000);
+                EleInc = 0;
+                SprInc = 0;
+                Gx1 = -100.0;
+                Gy1 = -100.0;
+                Gz1 = -100.0;
+                Gx2 = 100.0;
+                Gy2 = 100.0;
+                Gz2 = 100.0;
+                input_func(double.Parse(this.x_0.Text), double.Parse(this.y_0.Text), double.Parse(this.deg1.Text), this.textBox1.Text);
+            }
+        }
+
+        private void button12_Click(object sender, System.EventArgs e) {
+            this.Movie.ShowDialog(this);
         }
 
         private void button8_Click(object sender, System.EventArgs e) {

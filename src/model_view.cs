@@ -115,6 +115,34 @@ namespace wallstat1
 		Material[] testMaterial ;
 		
 		/// <summary>
+		/// Creates the camera, the light and the material colours.
+		/// </summary>
+		public model_view()
+			{
+			cam = new Camera();
+			lightAmbient0 = new float[]{1.0f, 1.0f, 1.0f, 1.0f};
+			lightDiffuse0 = new float[]{0.8f, 0.8f, 0.8f, 1.0f};
+			lightSpecular0 = new float[]{0.3f, 0.3f, 0.3f, 1.0f};
+			mat_specular = new float[]{0.2f, 0.2f, 0.2f, 1.0f};
+			mat_shininess = new float[]{20.0f};
+			mat_diffuse_line = new float[]{0.1f, 0.1f, 0.1f, 1.0f};
+			mat_diffuse_gray = new float[]{0.5f, 0.5f, 0.5f, 1.0f};
+			mat_diffuse_blue = new float[]{0.0f, 0.0f, 1.0f, 1.0f};
+			mat_diffuse_green = new float[]{0.0f, 1.0f, 0.0f, 1.0f};
+			mat_diffuse_yellow = new float[]{1.0f, 1.0f, 0.0f, 1.0f};
+			mat_diffuse_red = new float[]{1.0f, 0.0f, 0.0f, 1.0f};
+			mat_diffuse_orange = new float[]{1.0f, 0.5f, 0.1f, 1.0f};
+			mat_diffuse_broken = new float[]{0.8f, 0.0f, 0.8f, 1.0f};
+			mat_diffuse = new float[]{0xC8/255.0f, 0xA4/255.0f, 0x6E/255.0f, 1.0f};
+			mat_diffuse_trans = new float[]{0.5f, 0.5f, 0.5f, 0.5f};
+			mat_diffuse_trans2 = new float[]{0.5f, 0.5f, 0.5f, 0.2f};
+			mat_diffuse_wall = new float[]{0xC8/255.0f, 0xA4/255.0f, 0x6E/255.0f, (float)(wallstat1.on_off.trans)};
+			mat_diffuse_roof = new float[]{0x64/255.0f, 0x64/255.0f, 0x64/255.0f, (float)(wallstat1.on_off.trans)};
+			testMaterial = new Material[MainForm.roof_number.Length + 1];
+			quad = new GLSharp.Mesh();
+			}
+		
+		/// <summary>
 		/// Called when [client size changed].
 		/// </summary>
 		public override void OnClientSizeChanged()
