@@ -128,7 +128,11 @@ namespace wallstat1.Tests
 				Assert.Equal(2.1f, MainForm.TrajX[6, 2], 4);
 				Assert.Equal(3.0f, MainForm.TrajForceZ[6, 2], 4);
 				Assert.Equal(1.0f, MainForm.t_nx0[1, 0], 4);
-				Assert.True(Get<Button>(form, "button12").Enabled);
+				WhenShown<Movie>(movie => {
+					Get<TrackBar>(movie, "trackBar").Value = 2;
+					Assert.Equal(2.1, MainForm.NodeX[6], 6);
+				});
+				Click(form, "button12");
 			});
 		}
 

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using wallstat1;
@@ -120,9 +122,12 @@ namespace wallstat1.Tests
 			typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { args });
 		}
 
-		/// <summary>What a control shows.</summary>
+		/// <summary>What a control shows. The view's first frame after a change still has some of the GL state
+		/// that the frame before left (polygon offset, line modes), so the 3D view is drawn twice.</summary>
 		public static Bitmap Picture(Control control)
 		{
+			if (control is GLSharp.RenderingControl)
+				control.DrawToBitmap(new Bitmap(control.Width, control.Height), new Rectangle(0, 0, control.Width, control.Height));
 			Bitmap bmp = new Bitmap(control.Width, control.Height);
 			control.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
 			return bmp;
@@ -131,23 +136,25 @@ namespace wallstat1.Tests
 		/// <summary>How many pixels are not the background colour.</summary>
 		public static int Drawn(Bitmap bmp, Color background)
 		{
-			int n = 0;
-			for (int y = 0; y < bmp.Height; y += 2)
-				for (int x = 0; x < bmp.Width; x += 2)
-					if (bmp.GetPixel(x, y).ToArgb() != background.ToArgb())
-						n++;
-			return n;
+			int[] pixels = Pixels(bmp);
+			return pixels.Count(p => p != background.ToArgb());
 		}
 
 		/// <summary>How many pixels differ between two pictures of the same size.</summary>
 		public static int Differ(Bitmap a, Bitmap b)
 		{
-			int n = 0;
-			for (int y = 0; y < a.Height; y += 2)
-				for (int x = 0; x < a.Width; x += 2)
-					if (a.GetPixel(x, y) != b.GetPixel(x, y))
-						n++;
-			return n;
+			int[] pa = Pixels(a), pb = Pixels(b);
+			return Enumerable.Range(0, pa.Length).Count(i => pa[i] != pb[i]);
+		}
+
+		static int[] Pixels(Bitmap bmp)
+		{
+			BitmapData data = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+			int[] pixels = new int[bmp.Width * bmp.Height];
+			for (int y = 0; y < bmp.Height; y++)
+				Marshal.Copy(data.Scan0 + y * data.Stride, pixels, y * bmp.Width, bmp.Width);
+			bmp.UnlockBits(data);
+			return pixels;
 		}
 	}
 }
