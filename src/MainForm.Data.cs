@@ -48,7 +48,8 @@ namespace wallstat1
 		public static double[] M_x0 = new double[101], M_y0 = new double[101], M_z0 = new double[101];
 		public static int[] M_line1 = new int[1001], M_line2 = new int[1001];
 		public static double[,] t_M_x = new double[101, 5001], t_M_y = new double[101, 5001], t_M_z = new double[101, 5001];
-		public static double[] M_x, M_y, M_z, M_lx0, M_mx0, M_nx0, M_ly0, M_my0, M_ny0, M_lz0, M_mz0, M_nz0;
+		public static double[] M_x = new double[101], M_y = new double[101], M_z = new double[101];
+		public static double[] M_lx0, M_mx0, M_nx0, M_ly0, M_my0, M_ny0, M_lz0, M_mz0, M_nz0;
 
 		//roofs: [roof, corner]
 		public static int roof_N;
