@@ -130,7 +130,7 @@ namespace wallstat1
 		}
 
 		/// <summary>Copies step j of the trajectories into what model_view draws (step 0 draws member axes from the nodes).</summary>
-		public void ShowStep(int j)
+		void ShowStep(int j)
 		{
 			int i, l;
 			MainForm.now_j = j;
