@@ -6,7 +6,7 @@ namespace wallstat1
 {
 	/// <summary>
 	/// Shows the input model (mode 2) in an oblique view drawn with Plotter:
-	/// each spring a line between its nodes, each node a circle and its number.
+	/// each spring a line between its nodes, each roof its outline, each node a circle and its number.
 	/// </summary>
 	public class Form1 : Form
 	{
@@ -60,6 +60,16 @@ namespace wallstat1
 				Plotter.Project3DTo2D(MainForm.NodeX[MainForm.SpringEndIndex[l]], MainForm.NodeY[MainForm.SpringEndIndex[l]], MainForm.NodeZ[MainForm.SpringEndIndex[l]]);
 				Plotter.g_line(Pens.Black, e.Graphics, sx, sy, Plotter.ScreenX, Plotter.ScreenY);
 			}
+			//each roof given on the command line: the closed outline of its corners
+			for (int k = 1; k <= MainForm.roof_N; k++)
+				for (i = 0; i < MainForm.roof_number[k]; i++)
+				{
+					int n = (i + 1) % MainForm.roof_number[k];
+					Plotter.Project3DTo2D(MainForm.roof_x[k, i], MainForm.roof_y[k, i], MainForm.roof_z[k, i]);
+					double sx = Plotter.ScreenX, sy = Plotter.ScreenY;
+					Plotter.Project3DTo2D(MainForm.roof_x[k, n], MainForm.roof_y[k, n], MainForm.roof_z[k, n]);
+					Plotter.g_line(Pens.Green, e.Graphics, sx, sy, Plotter.ScreenX, Plotter.ScreenY);
+				}
 			for (i = 1; i <= MainForm.EleInc; i++)
 			{
 				Plotter.Project3DTo2D(MainForm.NodeX[i], MainForm.NodeY[i], MainForm.NodeZ[i]);

@@ -98,24 +98,27 @@ namespace wallstat1.Tests
 		}
 
 		[Fact]
-		public void Mode2_ShowsTheInputModelsMembersAndNodes()
+		public void Mode2_ShowsTheInputModelsMembersNodesAndRoof()
 		{
 			Sta(() => {
 				Bitmap picture = null;
 				WhenShown<Form1>(window => picture = Picture(Get<PictureBox>(window, "pictureBox1")));
-				Start("2", Data("box_input.csv"));
+				Start("2", Data("box_input.csv"), Data("roof_polygon.csv"));
 				Assert.Equal(1, input.fl);
 				Assert.Equal(2.8, input.d2, 6);
-				//the middle of column 1 to 5, where Form1 drew it
-				Plotter.Project3DTo2D(0, 0, 1.4);
-				int x = (int)(Plotter.ScreenX / (Plotter.Xmax - Plotter.Xmin) * Plotter.PictureBoxWidth);
-				int y = (int)(Plotter.ScreenY / (Plotter.Ymax - Plotter.Ymin) * Plotter.PictureBoxHeight);
-				Assert.InRange(x, 1, picture.Width - 2);
-				Assert.InRange(y, 1, picture.Height - 2);
-				bool line = false;
-				for (int dx = -1; dx <= 1; dx++)
-					line |= picture.GetPixel(x + dx, y).GetBrightness() < 0.5f;
-				Assert.True(line);
+				Func<double, double, double, bool> line = (X, Y, Z) => {
+					Plotter.Project3DTo2D(X, Y, Z);
+					int x = (int)(Plotter.ScreenX / (Plotter.Xmax - Plotter.Xmin) * Plotter.PictureBoxWidth);
+					int y = (int)(Plotter.ScreenY / (Plotter.Ymax - Plotter.Ymin) * Plotter.PictureBoxHeight);
+					Assert.InRange(x, 1, picture.Width - 2);
+					Assert.InRange(y, 1, picture.Height - 2);
+					bool dark = false;
+					for (int dx = -1; dx <= 1; dx++)
+						dark |= picture.GetPixel(x + dx, y).GetBrightness() < 0.5f;
+					return dark;
+				};
+				Assert.True(line(0, 0, 1.4), "the middle of column 1 to 5");
+				Assert.True(line(1.0, 0.5, 3.4), "the middle of the roof's ridge, above every member");
 				Assert.True(Drawn(picture, Color.White) < picture.Width * picture.Height / 8, "lines, not a filled picture");
 			});
 		}
