@@ -202,9 +202,10 @@ namespace wallstat1{
           k=k+1;
           label5.Text = k.ToString();
           Read_Nmax = k;
-            if(k>5000)
+            if(k>2000)
             {
-              MessageBox.Show("軌跡が5000を超えました");
+              MessageBox.Show("軌跡が2000を超えました");
+              Read_Nmax = k-1;
               break;
             }
 
@@ -251,6 +252,11 @@ namespace wallstat1{
             {
             if(j>int.Parse(start)-1)
               {k = k + 1;}
+            if(k>2000)
+            {
+              MessageBox.Show("軌跡が2000を超えました");
+              break;
+            }
 
             label5.Text = k.ToString();
             Read_Nmax = k;
@@ -292,7 +298,7 @@ namespace wallstat1{
           }
         }
       }
-      catch (Exception){}
+      catch (Exception){Read_Nmax = Math.Max(k-1,0);}
 
       sr.Close();
       GlobalX[0] = GlobalX[1];

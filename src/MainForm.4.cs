@@ -214,9 +214,10 @@ namespace wallstat1
 				{
 					i++;
 					Read_Nmax=i;
-					if(i>5000)
+					if(i>2000)
 					{
-					   System.Windows.Forms.MessageBox.Show("軌跡が5000を超えました");
+					   System.Windows.Forms.MessageBox.Show("軌跡が2000を超えました");
+					   Read_Nmax=i-1;
 					   break;
 					}
                
@@ -761,9 +762,10 @@ namespace wallstat1
 				   {
 					   i++;
 					   Read_Nmax=i;
-					   if(i>5000)
+					   if(i>2000)
 					   {
-						   System.Windows.Forms.MessageBox.Show("軌跡が5000を超えました");
+						   System.Windows.Forms.MessageBox.Show("軌跡が2000を超えました");
+						   Read_Nmax=i-1;
 						   break;
 					   }
                

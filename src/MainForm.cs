@@ -194,6 +194,7 @@ namespace wallstat1 {
 
                     if (i > 1000) {
                         System.Windows.Forms.MessageBox.Show("軌跡が1000を超えました");
+                        Read_Nmax = i - 1;
                         break;
                     }
 

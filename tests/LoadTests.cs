@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using static wallstat1.Tests.Ui;
@@ -73,6 +74,31 @@ namespace wallstat1.Tests
 				//the first model is where it was
 				Assert.Equal(2.0, MainForm.NodeX[2], 6);
 				Assert.Equal(1, MainForm.SpringStartIndex[1]);
+			});
+		}
+
+		[Fact]
+		public void LongTrajectories_KeepTheFirst2000StepsWithAMessage()
+		{
+			//box.trj's header, then its first step 2001 times
+			string file = Copy("box.trj", lines => lines.Take(19).Concat(Enumerable.Repeat(lines.Skip(19).Take(19), 2001).SelectMany(step => step)));
+			Sta(() => {
+				MainForm form = Open();
+				Assert.Equal(1, Messages(() => Click(form, "button1", file)));
+				Assert.Equal(2000, MainForm.Read_Nmax);
+				Assert.Equal(2.05f, MainForm.TrajX[6, 2000], 4);
+				form.Dispose();
+				WhenShown<Movie>(movie => { });
+				Assert.Equal(1, Messages(() => Start(file, "0", "0", "")));
+				Assert.Equal(2000, MainForm.Read_Nmax);
+				Assert.Equal(0.01, MainForm.GlobalX[2000], 6);
+				int last = -1;
+				WhenShown<Movie>(movie => {
+					Get<TrackBar>(movie, "trackBar").Value = Get<TrackBar>(movie, "trackBar").Maximum;
+					last = MainForm.now_j;
+				});
+				Assert.Equal(1, Messages(() => Start("1", file)));
+				Assert.Equal(2000, last);
 			});
 		}
 

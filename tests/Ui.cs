@@ -116,6 +116,35 @@ namespace wallstat1.Tests
 			timer.Start();
 		}
 
+		/// <summary>Runs the action, closing each message box that it shows; returns how many it showed.</summary>
+		public static int Messages(Action action)
+		{
+			int count = 0;
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+			timer.Interval = 100;
+			timer.Tick += delegate {
+				foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToArray()) {
+					count++;
+					box.Close();
+				}
+			};
+			timer.Start();
+			try {
+				action();
+			} finally {
+				timer.Dispose();
+			}
+			return count;
+		}
+
+		/// <summary>A copy of a data file in the temporary folder, its lines (counted from 0) changed.</summary>
+		public static string Copy(string name, Func<List<string>, IEnumerable<string>> change)
+		{
+			string path = Path.Combine(Path.GetTempPath(), "wallstat1." + name);
+			File.WriteAllLines(path, change(File.ReadAllLines(Data(name)).ToList()));
+			return path;
+		}
+
 		/// <summary>Starts the program with the arguments, as from the command line; returns when it ends.</summary>
 		public static void Start(params string[] args)
 		{
