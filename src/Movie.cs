@@ -89,6 +89,9 @@ namespace wallstat1
 			}
 			for (l = 1; l <= MainForm.SprInc; l++)
 			{
+				//the axes as loaded stay from the first opening: lx0.. now hold the step shown last
+				if (MainForm.M_lx0[l] != 0 || MainForm.M_mx0[l] != 0 || MainForm.M_nx0[l] != 0)
+					continue;
 				double r = Math.Sqrt(MainForm.lx0[l] * MainForm.lx0[l] + MainForm.mx0[l] * MainForm.mx0[l] + MainForm.nx0[l] * MainForm.nx0[l]);
 				double s = Math.Sqrt(MainForm.ly0[l] * MainForm.ly0[l] + MainForm.my0[l] * MainForm.my0[l] + MainForm.ny0[l] * MainForm.ny0[l]);
 				double t = Math.Sqrt(MainForm.lz0[l] * MainForm.lz0[l] + MainForm.mz0[l] * MainForm.mz0[l] + MainForm.nz0[l] * MainForm.nz0[l]);

@@ -67,6 +67,11 @@ namespace wallstat1.Tests
 					Assert.True(Differ(step2, Picture(Get<RenderingControl>(movie, "view"))) > 20, "the building moves");
 				});
 				Click(form, "button12");
+				//closed at step 0, whose member axes the row's loader leaves empty: the initial position keeps those loaded
+				WhenShown<Movie>(movie => { });
+				Click(form, "button12");
+				WhenShown<Movie>(movie => Assert.Equal(1.0, MainForm.M_nx0[1], 6));
+				Click(form, "button12");
 			});
 		}
 
