@@ -1149,8 +1149,8 @@ namespace wallstat1
 						
 						
 						var x=Math.Sqrt((MainForm.NodeX[MainForm.SpringEndIndex[l]]-MainForm.NodeX[MainForm.SpringStartIndex[l]])*(MainForm.NodeX[MainForm.SpringEndIndex[l]]-MainForm.NodeX[MainForm.SpringStartIndex[l]])+(MainForm.NodeY[MainForm.SpringEndIndex[l]]-MainForm.NodeY[MainForm.SpringStartIndex[l]])*(MainForm.NodeY[MainForm.SpringEndIndex[l]]-MainForm.NodeY[MainForm.SpringStartIndex[l]])+(MainForm.NodeZ[MainForm.SpringEndIndex[l]]-MainForm.NodeZ[MainForm.SpringStartIndex[l]])*(MainForm.NodeZ[MainForm.SpringEndIndex[l]]-MainForm.NodeZ[MainForm.SpringStartIndex[l]]));
-						var y=(MainForm.NodeX[MainForm.SpringEndIndex[l+1]]-MainForm.NodeX[MainForm.SpringStartIndex[l]])*(MainForm.NodeX[MainForm.SpringStartIndex[l+1]]-MainForm.NodeX[MainForm.SpringStartIndex[l]])+(MainForm.NodeY[MainForm.SpringEndIndex[l+1]]-MainForm.NodeY[MainForm.SpringStartIndex[l]])*(MainForm.NodeY[MainForm.SpringStartIndex[l+1]]-MainForm.NodeY[MainForm.SpringStartIndex[l]])+(MainForm.NodeZ[MainForm.SpringEndIndex[l+1]]-MainForm.NodeZ[MainForm.SpringStartIndex[l]])*(MainForm.NodeZ[MainForm.SpringStartIndex[l]]-MainForm.NodeZ[MainForm.SpringStartIndex[l]]);
-						var z=Math.Sqrt((MainForm.NodeX[MainForm.SpringStartIndex[l+1]]-MainForm.NodeX[MainForm.SpringStartIndex[l]])*(MainForm.NodeX[MainForm.SpringStartIndex[l+1]]-MainForm.NodeX[MainForm.SpringStartIndex[l]])+(MainForm.NodeY[MainForm.SpringStartIndex[l+1]]-MainForm.NodeY[MainForm.SpringStartIndex[l]])*(MainForm.NodeY[MainForm.SpringStartIndex[l+1]]-MainForm.NodeY[MainForm.SpringStartIndex[l]])+(MainForm.NodeZ[MainForm.SpringStartIndex[l+1]]-MainForm.NodeZ[MainForm.SpringStartIndex[l]])*(MainForm.NodeZ[MainForm.SpringStartIndex[l]]-MainForm.NodeZ[MainForm.SpringStartIndex[l]]));
+						var y=(MainForm.NodeX[MainForm.SpringEndIndex[l+1]]-MainForm.NodeX[MainForm.SpringStartIndex[l]])*(MainForm.NodeX[MainForm.SpringStartIndex[l+1]]-MainForm.NodeX[MainForm.SpringStartIndex[l]])+(MainForm.NodeY[MainForm.SpringEndIndex[l+1]]-MainForm.NodeY[MainForm.SpringStartIndex[l]])*(MainForm.NodeY[MainForm.SpringStartIndex[l+1]]-MainForm.NodeY[MainForm.SpringStartIndex[l]])+(MainForm.NodeZ[MainForm.SpringEndIndex[l+1]]-MainForm.NodeZ[MainForm.SpringStartIndex[l]])*(MainForm.NodeZ[MainForm.SpringStartIndex[l+1]]-MainForm.NodeZ[MainForm.SpringStartIndex[l]]);
+						var z=Math.Sqrt((MainForm.NodeX[MainForm.SpringStartIndex[l+1]]-MainForm.NodeX[MainForm.SpringStartIndex[l]])*(MainForm.NodeX[MainForm.SpringStartIndex[l+1]]-MainForm.NodeX[MainForm.SpringStartIndex[l]])+(MainForm.NodeY[MainForm.SpringStartIndex[l+1]]-MainForm.NodeY[MainForm.SpringStartIndex[l]])*(MainForm.NodeY[MainForm.SpringStartIndex[l+1]]-MainForm.NodeY[MainForm.SpringStartIndex[l]])+(MainForm.NodeZ[MainForm.SpringStartIndex[l+1]]-MainForm.NodeZ[MainForm.SpringStartIndex[l]])*(MainForm.NodeZ[MainForm.SpringStartIndex[l+1]]-MainForm.NodeZ[MainForm.SpringStartIndex[l]]));
 						var r=Math.Sqrt((MainForm.NodeX[MainForm.SpringEndIndex[l+1]]-MainForm.NodeX[MainForm.SpringStartIndex[l]])*(MainForm.NodeX[MainForm.SpringEndIndex[l+1]]-MainForm.NodeX[MainForm.SpringStartIndex[l]])+(MainForm.NodeY[MainForm.SpringEndIndex[l+1]]-MainForm.NodeY[MainForm.SpringStartIndex[l]])*(MainForm.NodeY[MainForm.SpringEndIndex[l+1]]-MainForm.NodeY[MainForm.SpringStartIndex[l]])+(MainForm.NodeZ[MainForm.SpringEndIndex[l+1]]-MainForm.NodeZ[MainForm.SpringStartIndex[l]])*(MainForm.NodeZ[MainForm.SpringEndIndex[l+1]]-MainForm.NodeZ[MainForm.SpringStartIndex[l]]));
 						
 						if(MainForm.now_j==2 && !wallstat1.on_off.IniDef)
@@ -1561,6 +1561,7 @@ namespace wallstat1
 							nz = 0;
 							b = 0.2;
 							h = 0.2;
+							double z0=MainForm.NodeZ[l];	//lowered for the box alone: put back after it, or each frame lowers the model again
 							if(wallstat1.on_off.Relative==false)//絶対座標ではない場合
 								{
 								MainForm.NodeZ[l]=MainForm.NodeZ[l]-MainForm.GlobalZ[0]+MainForm.GlobalZ[0]/wallstat1.on_off.multi2;
@@ -1638,6 +1639,7 @@ namespace wallstat1
 							GL.Vertex3(MainForm.NodeX[l]+b,  MainForm.NodeY[l]-h,  MainForm.GlobalZ[0]);
 							GL.Vertex3(MainForm.NodeX[l]-b,  MainForm.NodeY[l]-h,  MainForm.GlobalZ[0]);
 							GL.End();
+							MainForm.NodeZ[l]=z0;
 						}
 				}//Elements number loop
 			}//Jump UP

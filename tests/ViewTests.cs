@@ -76,6 +76,32 @@ namespace wallstat1.Tests
 		}
 
 		[Fact]
+		public void MovieView_JumpUpKeepsTheModelAndWallPanelsTakeTheirDrift()
+		{
+			//node 1 rests at 0.15 at step 0; the second spring of the wall panel runs from node 5 down to node 2
+			string file = Copy("box.trj", lines => {
+				lines[1] = lines[1].Replace("1,1,0,0,0,", "1,1,0,0,0.15,");
+				lines[18] = "5,2" + lines[18].Substring(3);
+				return lines;
+			});
+			Sta(() => {
+				MainForm form = Open();
+				Click(form, "button1", file);
+				WhenShown<Movie>(movie => {
+					CheckedListBox switches = Get<CheckedListBox>(movie, "switches");
+					switches.SetItemChecked(switches.Items.IndexOf("JumpUp"), true);
+					Get<TrackBar>(movie, "trackBar").Value = 2;
+					Picture(Get<RenderingControl>(movie, "view"));
+					switches.SetItemChecked(switches.Items.IndexOf("JumpUp"), false);
+					Assert.Equal(MainForm.TrajZ[1, 2], MainForm.NodeZ[1], 6);
+					//the wall leans 0.1 over its height of 2.8 at step 2
+					Assert.Equal(-Math.Atan(0.1 / 2.8), MainForm.def[9], 6);
+				});
+				Click(form, "button12");
+			});
+		}
+
+		[Fact]
 		public void MovieSwitches_ChangeTheDrawing()
 		{
 			Sta(() => {
