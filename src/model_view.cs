@@ -25,6 +25,12 @@ namespace wallstat1
 		BitmapGlyphDictionary bitmapGlyphDictionary ;
 		BitmapTextLabel bitmapTextLabel ;
 		BitmapGlyphFont bitmapFont ;
+		//the label fonts, made once: a font made for each label and frame runs out of GDI handles
+		BitmapGlyphFont numberFont = new BitmapGlyphFont(new System.Drawing.Font("Times New Roman",	8, FontStyle.Regular), AntiAliasFormat.GrayScale, System.Drawing.Color.Red);
+		BitmapGlyphFont navyFont = new BitmapGlyphFont(new System.Drawing.Font("Arial",8),AntiAliasFormat.GrayScale,System.Drawing.Color.Navy);
+		BitmapGlyphFont redFont = new BitmapGlyphFont(new System.Drawing.Font("Arial",8),AntiAliasFormat.GrayScale,System.Drawing.Color.Red);
+		BitmapGlyphFont blueFont = new BitmapGlyphFont(new System.Drawing.Font("Arial",8),AntiAliasFormat.GrayScale,System.Drawing.Color.Blue);
+		BitmapGlyphFont angleFont = new BitmapGlyphFont(new System.Drawing.Font("Arial",15 ),AntiAliasFormat.GrayScale,System.Drawing.Color.Navy);
 		
 		/// <summary>
 		/// The rendering parameters.
@@ -357,8 +363,9 @@ namespace wallstat1
 			float[] mat_diffuse_roof={0x64/255.0f,0x64/255.0f,0x64/255.0f,(float)(wallstat1.on_off.trans)};
 			float[] mat_diffuse_green_trans={0x00/255.0f,0xff/255.0f,0x00/255.0f,(float)(wallstat1.on_off.trans)};
 			
-			bitmapGlyphDictionary = new BitmapGlyphDictionary(Context.HDC);
-			bitmapFont = new BitmapGlyphFont(new System.Drawing.Font("Times New Roman",	8, FontStyle.Regular), AntiAliasFormat.GrayScale, System.Drawing.Color.Red);
+			if(bitmapGlyphDictionary==null)
+				bitmapGlyphDictionary = new BitmapGlyphDictionary(Context.HDC);
+			bitmapFont = numberFont;
 			
 			bool overlap=false;
 			bool[] check_overlap;
@@ -661,7 +668,7 @@ namespace wallstat1
 					if(wallstat1.on_off.SprMomentV==true)
 						{
 						GL.Material(MaterialFace.Front, MaterialParameter.Diffuse, mat_diffuse_blue);
-						bitmapFont = new BitmapGlyphFont(new System.Drawing.Font("Arial",8),AntiAliasFormat.GrayScale,System.Drawing.Color.Navy);
+						bitmapFont = navyFont;
 						
 						if(Math.Abs(MainForm.InitNodeZ[MainForm.SpringEndIndex[l]]-MainForm.InitNodeZ[MainForm.SpringStartIndex[l]])<0.01)
 							{
@@ -687,7 +694,7 @@ namespace wallstat1
 					if(wallstat1.on_off.SprMomentV2==true)
 						{
 						GL.Material(MaterialFace.Front, MaterialParameter.Diffuse, mat_diffuse_blue);
-						bitmapFont = new BitmapGlyphFont(new System.Drawing.Font("Arial",8),AntiAliasFormat.GrayScale,System.Drawing.Color.Navy);
+						bitmapFont = navyFont;
 						
 						if(Math.Abs(MainForm.InitNodeZ[MainForm.SpringEndIndex[l]]-MainForm.InitNodeZ[MainForm.SpringStartIndex[l]])<0.01)
 							{
@@ -713,7 +720,7 @@ namespace wallstat1
 					if(wallstat1.on_off.SprMomentV3==true)
 						{
 						GL.Material(MaterialFace.Front, MaterialParameter.Diffuse, mat_diffuse_blue);
-						bitmapFont = new BitmapGlyphFont(new System.Drawing.Font("Arial",8),AntiAliasFormat.GrayScale,System.Drawing.Color.Navy);
+						bitmapFont = navyFont;
 						if(Math.Abs(MainForm.InitNodeZ[MainForm.SpringEndIndex[l]]-MainForm.InitNodeZ[MainForm.SpringStartIndex[l]])<0.01)
 							{
 							bitmapTextLabel=new BitmapTextLabel (MainForm.mz1[l].ToString("F2"), bitmapFont, TextLayout.DisplayListLayout, 0, 0, bitmapGlyphDictionary);
@@ -792,7 +799,7 @@ namespace wallstat1
 						if(Math.Abs(MainForm.InitNodeZ[MainForm.SpringEndIndex[l]]-MainForm.InitNodeZ[MainForm.SpringStartIndex[l]])<0.01)
 							{
 							GL.Material(MaterialFace.Front, MaterialParameter.Diffuse, mat_diffuse_red);
-							bitmapFont = new BitmapGlyphFont(new System.Drawing.Font("Arial",8),AntiAliasFormat.GrayScale,System.Drawing.Color.Red);
+							bitmapFont = redFont;
 							bitmapTextLabel=new BitmapTextLabel (MainForm.pz1[l].ToString("F2"), bitmapFont, TextLayout.DisplayListLayout, 0, 0, bitmapGlyphDictionary);
 							GL.RasterPos3((MainForm.NodeX[MainForm.SpringStartIndex[l]]*0.8+MainForm.NodeX[MainForm.SpringEndIndex[l]]*1.20)/2.0+MainForm.pz1[l]*wallstat1.on_off.multi5*lz, (MainForm.NodeY[MainForm.SpringStartIndex[l]]*0.8+MainForm.NodeY[MainForm.SpringEndIndex[l]]*1.20)/2.0+MainForm.pz1[l]*wallstat1.on_off.multi5*mz,(MainForm.NodeZ[MainForm.SpringStartIndex[l]]*0.8+MainForm.NodeZ[MainForm.SpringEndIndex[l]]*1.20)/2.0+MainForm.pz1[l]*wallstat1.on_off.multi5*nz);
 							bitmapTextLabel.Draw();
@@ -800,7 +807,7 @@ namespace wallstat1
 						else
 							{
 							GL.Material(MaterialFace.Front, MaterialParameter.Diffuse, mat_diffuse_red);
-							bitmapFont = new BitmapGlyphFont(new System.Drawing.Font("Arial",8),AntiAliasFormat.GrayScale,System.Drawing.Color.Red);
+							bitmapFont = redFont;
 							bitmapTextLabel=new BitmapTextLabel (MainForm.py1[l].ToString("F2"), bitmapFont, TextLayout.DisplayListLayout, 0, 0, bitmapGlyphDictionary);
 							GL.RasterPos3((MainForm.NodeX[MainForm.SpringStartIndex[l]]*1.0+MainForm.NodeX[MainForm.SpringEndIndex[l]]*1.0)/2.0+MainForm.py1[l]*wallstat1.on_off.multi5*ly, (MainForm.NodeY[MainForm.SpringStartIndex[l]]*1.0+MainForm.NodeY[MainForm.SpringEndIndex[l]]*1.0)/2.0+MainForm.py1[l]*wallstat1.on_off.multi5*my,(MainForm.NodeZ[MainForm.SpringStartIndex[l]]*1.0+MainForm.NodeZ[MainForm.SpringEndIndex[l]]*1.0)/2.0+MainForm.py1[l]*wallstat1.on_off.multi5*ny);
 							bitmapTextLabel.Draw();
@@ -813,7 +820,7 @@ namespace wallstat1
 						if(Math.Abs(MainForm.InitNodeZ[MainForm.SpringEndIndex[l]]-MainForm.InitNodeZ[MainForm.SpringStartIndex[l]])<0.01)
 							{
 							GL.Material(MaterialFace.Front, MaterialParameter.Diffuse, mat_diffuse_red);
-							bitmapFont = new BitmapGlyphFont(new System.Drawing.Font("Arial",8),AntiAliasFormat.GrayScale,System.Drawing.Color.Red);
+							bitmapFont = redFont;
 							bitmapTextLabel=new BitmapTextLabel (MainForm.pz1[l].ToString("F2"), bitmapFont, TextLayout.DisplayListLayout, 0, 0, bitmapGlyphDictionary);
 							GL.RasterPos3((MainForm.NodeX[MainForm.SpringStartIndex[l]]*0.8+MainForm.NodeX[MainForm.SpringEndIndex[l]]*1.20)/2.0+MainForm.pz1[l]*wallstat1.on_off.multi5*lz, (MainForm.NodeY[MainForm.SpringStartIndex[l]]*0.8+MainForm.NodeY[MainForm.SpringEndIndex[l]]*1.20)/2.0+MainForm.pz1[l]*wallstat1.on_off.multi5*mz,(MainForm.NodeZ[MainForm.SpringStartIndex[l]]*0.8+MainForm.NodeZ[MainForm.SpringEndIndex[l]]*1.20)/2.0+MainForm.pz1[l]*wallstat1.on_off.multi5*nz);
 							bitmapTextLabel.Draw();
@@ -821,7 +828,7 @@ namespace wallstat1
 						else
 							{
 							GL.Material(MaterialFace.Front, MaterialParameter.Diffuse, mat_diffuse_red);
-							bitmapFont = new BitmapGlyphFont(new System.Drawing.Font("Arial",8),AntiAliasFormat.GrayScale,System.Drawing.Color.Red);
+							bitmapFont = redFont;
 							bitmapTextLabel=new BitmapTextLabel (MainForm.pz1[l].ToString("F2"), bitmapFont, TextLayout.DisplayListLayout, 0, 0, bitmapGlyphDictionary);
 							GL.RasterPos3((MainForm.NodeX[MainForm.SpringStartIndex[l]]*0.8+MainForm.NodeX[MainForm.SpringEndIndex[l]]*1.20)/2.0+MainForm.pz1[l]*wallstat1.on_off.multi5*lz, (MainForm.NodeY[MainForm.SpringStartIndex[l]]*0.8+MainForm.NodeY[MainForm.SpringEndIndex[l]]*1.20)/2.0+MainForm.pz1[l]*wallstat1.on_off.multi5*mz,(MainForm.NodeZ[MainForm.SpringStartIndex[l]]*0.8+MainForm.NodeZ[MainForm.SpringEndIndex[l]]*1.20)/2.0+MainForm.pz1[l]*wallstat1.on_off.multi5*nz);
 							bitmapTextLabel.Draw();
@@ -830,7 +837,7 @@ namespace wallstat1
 					if(wallstat1.on_off.SprShearV3 && Math.Abs(MainForm.InitNodeZ[MainForm.SpringEndIndex[l]]-MainForm.InitNodeZ[MainForm.SpringStartIndex[l]])<0.01)
 						{
 						GL.Material(MaterialFace.Front, MaterialParameter.Diffuse, mat_diffuse_red);
-						bitmapFont = new BitmapGlyphFont(new System.Drawing.Font("Arial",8),AntiAliasFormat.GrayScale,System.Drawing.Color.Red);
+						bitmapFont = redFont;
 						bitmapTextLabel=new BitmapTextLabel (MainForm.py1[l].ToString("F2"), bitmapFont, TextLayout.DisplayListLayout, 0, 0, bitmapGlyphDictionary);
 						GL.RasterPos3((MainForm.NodeX[MainForm.SpringStartIndex[l]]*1.0+MainForm.NodeX[MainForm.SpringEndIndex[l]]*1.0)/2.0+MainForm.py1[l]*wallstat1.on_off.multi5*ly, (MainForm.NodeY[MainForm.SpringStartIndex[l]]*1.0+MainForm.NodeY[MainForm.SpringEndIndex[l]]*1.0)/2.0+MainForm.py1[l]*wallstat1.on_off.multi5*my,(MainForm.NodeZ[MainForm.SpringStartIndex[l]]*1.0+MainForm.NodeZ[MainForm.SpringEndIndex[l]]*1.0)/2.0+MainForm.py1[l]*wallstat1.on_off.multi5*ny);
 						bitmapTextLabel.Draw();
@@ -840,7 +847,7 @@ namespace wallstat1
 					if(wallstat1.on_off.SprAxial)
 						{
 						GL.Material(MaterialFace.Front, MaterialParameter.Diffuse, mat_diffuse_red);
-						bitmapFont = new BitmapGlyphFont(new System.Drawing.Font("Arial",8),AntiAliasFormat.GrayScale,System.Drawing.Color.Red);
+						bitmapFont = redFont;
 						bitmapTextLabel=new BitmapTextLabel (MainForm.px1[l].ToString("F2"), bitmapFont, TextLayout.DisplayListLayout, 0, 0, bitmapGlyphDictionary);
 						GL.RasterPos3((MainForm.NodeX[MainForm.SpringStartIndex[l]]*1.0+MainForm.NodeX[MainForm.SpringEndIndex[l]]*1.0)/2.0, (MainForm.NodeY[MainForm.SpringStartIndex[l]]*1.0+MainForm.NodeY[MainForm.SpringEndIndex[l]]*1.0)/2.0,(MainForm.NodeZ[MainForm.SpringStartIndex[l]]*1.0+MainForm.NodeZ[MainForm.SpringEndIndex[l]]*1.0)/2.0);
 						bitmapTextLabel.Draw();
@@ -947,7 +954,7 @@ namespace wallstat1
 							{
 							overlap=false;
 							GL.Material(MaterialFace.Front, MaterialParameter.Diffuse, mat_diffuse_blue);
-							bitmapFont = new BitmapGlyphFont(new System.Drawing.Font("Arial",8),AntiAliasFormat.GrayScale,System.Drawing.Color.Blue);
+							bitmapFont = blueFont;
 							bitmapTextLabel=new BitmapTextLabel (MainForm.SpringEnMax[l].ToString("F2"), bitmapFont, TextLayout.DisplayListLayout, 0, 0, bitmapGlyphDictionary);
 							for(here2=1;here2<l;here2++)
 								{ 
@@ -976,7 +983,7 @@ namespace wallstat1
 							{
 							overlap=false;
 							GL.Material(MaterialFace.Front, MaterialParameter.Diffuse, mat_diffuse_blue);
-							bitmapFont = new BitmapGlyphFont(new System.Drawing.Font("Arial",8),AntiAliasFormat.GrayScale,System.Drawing.Color.Blue);
+							bitmapFont = blueFont;
 							bitmapTextLabel=new BitmapTextLabel (MainForm.SpringUnMax[l].ToString("F4"), bitmapFont, TextLayout.DisplayListLayout, 0, 0, bitmapGlyphDictionary);
 							for(here2=1;here2<l;here2++)
 								{ 
@@ -1017,7 +1024,7 @@ namespace wallstat1
 						if(wallstat1.on_off.JointForce==true)
 							{
 							GL.Material(MaterialFace.Front, MaterialParameter.Diffuse, mat_diffuse_blue);
-							bitmapFont = new BitmapGlyphFont(new System.Drawing.Font("Arial",8),AntiAliasFormat.GrayScale,System.Drawing.Color.Blue);
+							bitmapFont = blueFont;
 							bitmapTextLabel=new BitmapTextLabel (MainForm.SpringEnMax[l].ToString("F4"), bitmapFont, TextLayout.DisplayListLayout, 0, 0, bitmapGlyphDictionary);
 							GL.RasterPos3((MainForm.NodeX[MainForm.SpringStartIndex[l]]*1.0+MainForm.NodeX[MainForm.SpringEndIndex[l]]*1.0)/2.0, (MainForm.NodeY[MainForm.SpringStartIndex[l]]*1.0+MainForm.NodeY[MainForm.SpringEndIndex[l]]*1.0)/2.0,(MainForm.NodeZ[MainForm.SpringStartIndex[l]]*1.0+MainForm.NodeZ[MainForm.SpringEndIndex[l]]*1.0)/2.0);
 							bitmapTextLabel.Draw();
@@ -1026,7 +1033,7 @@ namespace wallstat1
 						if(wallstat1.on_off.JointDisp==true)
 							{
 							GL.Material(MaterialFace.Front, MaterialParameter.Diffuse, mat_diffuse_blue);
-							bitmapFont = new BitmapGlyphFont(new System.Drawing.Font("Arial",8),AntiAliasFormat.GrayScale,System.Drawing.Color.Blue);
+							bitmapFont = blueFont;
 							bitmapTextLabel=new BitmapTextLabel (MainForm.SpringUnMax[l].ToString("F4"), bitmapFont, TextLayout.DisplayListLayout, 0, 0, bitmapGlyphDictionary);
 							GL.RasterPos3((MainForm.NodeX[MainForm.SpringStartIndex[l]]*1.0+MainForm.NodeX[MainForm.SpringEndIndex[l]]*1.0)/2.0, (MainForm.NodeY[MainForm.SpringStartIndex[l]]*1.0+MainForm.NodeY[MainForm.SpringEndIndex[l]]*1.0)/2.0,(MainForm.NodeZ[MainForm.SpringStartIndex[l]]*1.0+MainForm.NodeZ[MainForm.SpringEndIndex[l]]*1.0)/2.0);
 							bitmapTextLabel.Draw();
@@ -1163,7 +1170,7 @@ namespace wallstat1
 						if(wallstat1.on_off.Angle)
 							{
 							GL.Material(MaterialFace.Front, MaterialParameter.Diffuse, mat_diffuse_red);
-							bitmapFont = new BitmapGlyphFont(new System.Drawing.Font("Arial",15 ),AntiAliasFormat.GrayScale,System.Drawing.Color.Navy);
+							bitmapFont = angleFont;
 							bitmapTextLabel=new BitmapTextLabel ((Math.Acos(y/z/r)-Math.PI/2-MainForm.def[l]).ToString("F4"), bitmapFont, TextLayout.DisplayListLayout, 0, 0, bitmapGlyphDictionary);
 							GL.RasterPos3((MainForm.NodeX[MainForm.SpringStartIndex[l]]+MainForm.NodeX[MainForm.SpringEndIndex[l]])/2.0, (MainForm.NodeY[MainForm.SpringStartIndex[l]]+MainForm.NodeY[MainForm.SpringEndIndex[l]])/2.0,(MainForm.NodeZ[MainForm.SpringStartIndex[l]]+MainForm.NodeZ[MainForm.SpringEndIndex[l]])/2.0);
 							bitmapTextLabel.Draw();
