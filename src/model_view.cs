@@ -2026,7 +2026,7 @@ namespace wallstat1
 
 			for(i = 0;i < Nxy;i ++)
 				{
-				for(j = 0;j < Nnode - 1;j ++)
+				for(j = 0;j < Nnode;j ++)
 					{
 					a[0] = posi[inod[i, j],0];
 					a[1] = posi[inod[i, j],1];
