@@ -272,7 +272,6 @@ namespace wallstat1 {
         private void button7_Click(object sender, System.EventArgs e) {
             int i, j;
             int measure_Count = 0;
-            Movie.Measure = true;
             System.IO.StreamReader r1,r2;
 
             System.Windows.Forms.OpenFileDialog ofd = new OpenFileDialog();
@@ -280,6 +279,7 @@ namespace wallstat1 {
             ofd.Title = "設定ﾌｧｲﾙを選んでください";
 
             if (ofd.ShowDialog() == DialogResult.OK) {
+                 Movie.Measure = true;
                  r1 = new System.IO.StreamReader(ofd.FileName, System.Text.Encoding.Default);
                  string[] buf;
 
@@ -322,8 +322,8 @@ namespace wallstat1 {
                    }
                 r2.Close();
                 }
+                button12.Enabled = true;
             }
-            button12.Enabled = true;
         }
 
         private void button1_Click(object sender, System.EventArgs e) {
