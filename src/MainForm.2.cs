@@ -30,12 +30,12 @@ namespace wallstat1{
       EleInc = EleInc + int.Parse(tmp[0]);
       SprInc = SprInc + int.Parse(tmp[1]);
       template = tmp[2];
-      Max_x=0;
-      Max_y=0;
-      Max_z=0;
-      Min_x=100;
-      Min_y=100;
-      Min_z=100;
+      Max_x=float.MinValue;
+      Max_y=float.MinValue;
+      Max_z=float.MinValue;
+      Min_x=float.MaxValue;
+      Min_y=float.MaxValue;
+      Min_z=float.MaxValue;
 
       for(st=i+1;st<EleInc+1;st++)
       {

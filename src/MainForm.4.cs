@@ -344,6 +344,7 @@ namespace wallstat1
 				if(s.Length<3)
 				{
 					System.Windows.Forms.MessageBox.Show("File Read Error Line:1");
+					sin.Close();
 					return;
 				}
 
@@ -362,15 +363,15 @@ namespace wallstat1
 				   input.d3=double.Parse(s[2]);
 				}
 				if(input.fl> 2)
-				input.d3=double.Parse(s[3]);
+				input.d4=double.Parse(s[3]);
 				if(input.fl> 3)
-				input.d3=double.Parse(s[4]);
+				input.d5=double.Parse(s[4]);
 				if(input.fl> 4)
-				input.d3=double.Parse(s[5]);
+				input.d6=double.Parse(s[5]);
 				if(input.fl> 5)
-				input.d3=double.Parse(s[6]);
+				input.d7=double.Parse(s[6]);
 				if(input.fl> 6)
-				input.d3=double.Parse(s[7]);
+				input.d8=double.Parse(s[7]);
 
                 s = sin.ReadLine().Split(',');
 				
@@ -564,12 +565,12 @@ namespace wallstat1
 				ElementMax=EleInc*trj_number;
 				SpringMax =SprInc*trj_number;
 
-				Max_x=0f;
-				Max_y=0f;
-				Max_z=0f;
-				Min_x=100f;
-				Min_y=100f;
-				Min_z=100f;
+				Max_x=float.MinValue;
+				Max_y=float.MinValue;
+				Max_z=float.MinValue;
+				Min_x=float.MaxValue;
+				Min_y=float.MaxValue;
+				Min_z=float.MaxValue;
 				
 				input.init_array(ElementMax+1000,SpringMax+1000);
 

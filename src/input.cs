@@ -9,7 +9,7 @@ namespace wallstat1
 	public class input
 	{
 		public static int fl;
-		public static double d1, d2, d3;
+		public static double d1, d2, d3, d4, d5, d6, d7, d8;
 
 		/// <summary>Node arrays for indexes 0..elements, spring arrays for 0..springs+3 (model_view reads SpringStartIndex[l+3]).</summary>
 		public static void init_array(int elements, int springs)
