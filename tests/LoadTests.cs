@@ -81,7 +81,7 @@ namespace wallstat1.Tests
 		public void LongTrajectories_KeepTheFirst2000StepsWithAMessage()
 		{
 			//box.trj's header, then its first step 2001 times
-			string file = Copy("box.trj", lines => lines.Take(19).Concat(Enumerable.Repeat(lines.Skip(19).Take(19), 2001).SelectMany(step => step)));
+			string file = Copy("box.trj", "long.trj", lines => lines.Take(19).Concat(Enumerable.Repeat(lines.Skip(19).Take(19), 2001).SelectMany(step => step)));
 			Sta(() => {
 				MainForm form = Open();
 				Assert.Equal(1, Messages(() => Click(form, "button1", file)));

@@ -137,10 +137,10 @@ namespace wallstat1.Tests
 			return count;
 		}
 
-		/// <summary>A copy of a data file in the temporary folder, its lines (counted from 0) changed.</summary>
-		public static string Copy(string name, Func<List<string>, IEnumerable<string>> change)
+		/// <summary>A copy of a data file in the temporary folder under the copy's name, its lines (counted from 0) changed.</summary>
+		public static string Copy(string name, string copy, Func<List<string>, IEnumerable<string>> change)
 		{
-			string path = Path.Combine(Path.GetTempPath(), "wallstat1." + name);
+			string path = Path.Combine(Path.GetTempPath(), "wallstat1." + copy);
 			File.WriteAllLines(path, change(File.ReadAllLines(Data(name)).ToList()));
 			return path;
 		}

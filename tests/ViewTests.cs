@@ -79,7 +79,7 @@ namespace wallstat1.Tests
 		public void MovieView_JumpUpKeepsTheModelAndWallPanelsTakeTheirDrift()
 		{
 			//node 1 rests at 0.15 at step 0; the second spring of the wall panel runs from node 5 down to node 2
-			string file = Copy("box.trj", lines => {
+			string file = Copy("box.trj", "leaning.trj", lines => {
 				lines[1] = lines[1].Replace("1,1,0,0,0,", "1,1,0,0,0.15,");
 				lines[18] = "5,2" + lines[18].Substring(3);
 				return lines;
