@@ -60,7 +60,7 @@ namespace wallstat1
 					my[i]          =double.Parse(s[24]);
 					mz[i]          =double.Parse(s[25]);
 					mg[i]          =double.Parse(s[26]);
-					NodeMass[i]           =double.Parse(s[27]);
+					NodeWidth[i]           =double.Parse(s[27]);
 					NodeHeight[i]           =double.Parse(s[28]);
 					InitNodeX[i]          =double.Parse(s[29])*System.Math.Cos(a)-double.Parse(s[30])*System.Math.Sin(a)+d1;
 					InitNodeY[i]          =double.Parse(s[29])*System.Math.Sin(a)+double.Parse(s[30])*System.Math.Cos(a)+d2;
@@ -432,7 +432,7 @@ namespace wallstat1
 					my[i]          =double.Parse(s[24]);
 					mz[i]          =double.Parse(s[25]);
 					mg[i]          =double.Parse(s[26]);
-					NodeMass[i]           =double.Parse(s[27]);
+					NodeWidth[i]           =double.Parse(s[27]);
 					NodeHeight[i]           =double.Parse(s[28]);
 					InitNodeX[i]          =double.Parse(s[29]);
 					InitNodeY[i]          =double.Parse(s[30]);
@@ -604,7 +604,7 @@ namespace wallstat1
 					my[i]          =double.Parse(s[24]);
 					mz[i]          =double.Parse(s[25]);
 					mg[i]          =double.Parse(s[26]);
-					NodeMass[i]           =double.Parse(s[27]);
+					NodeWidth[i]           =double.Parse(s[27]);
 					NodeHeight[i]           =double.Parse(s[28]);
 					InitNodeX[i]          =double.Parse(s[29])*System.Math.Cos(a)-double.Parse(s[30])*System.Math.Sin(a)+d1;
 					InitNodeY[i]          =double.Parse(s[29])*System.Math.Sin(a)+double.Parse(s[30])*System.Math.Cos(a)+d2;

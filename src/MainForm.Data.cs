@@ -23,7 +23,7 @@ namespace wallstat1
 		//nodes
 		public static int[] UnitID, MemberID, fric;
 		public static double[] NodeX, NodeY, NodeZ, NodeDispX, NodeDispY, NodeDispZ, NodeVelX, NodeVelY, NodeVelZ, NodeForceX, NodeForceY, NodeForceZ;
-		public static double[] tx, ty, tz, dtx, dty, dtz, vtx, vty, vtz, mx, my, mz, mg, NodeMass, NodeHeight;
+		public static double[] tx, ty, tz, dtx, dty, dtz, vtx, vty, vtz, mx, my, mz, mg, NodeWidth, NodeHeight;
 		public static double[] InitNodeX, InitNodeY, InitNodeZ, ax0, ay0, az0, atx0, aty0, atz0;
 
 		//springs

@@ -68,7 +68,7 @@ namespace wallstat1{
         my[st] = double.Parse(tmp[24]);
         mz[st] = double.Parse(tmp[25]);
         mg[st] = double.Parse(tmp[26]);
-        NodeMass[st] = double.Parse(tmp[27]);
+        NodeWidth[st] = double.Parse(tmp[27]);
         NodeHeight[st] = double.Parse(tmp[28]);
         InitNodeX[st] = double.Parse(tmp[29]) * Math.Cos(deg) - double.Parse(tmp[30])*Math.Sin(deg) + dis_x;
         InitNodeY[st] = double.Parse(tmp[29]) * Math.Sin(deg) + double.Parse(tmp[30])*Math.Cos(deg) + dis_y;

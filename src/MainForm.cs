@@ -60,7 +60,7 @@ namespace wallstat1 {
                     my[i] = double.Parse(buf[24]);
                     mz[i] = double.Parse(buf[25]);
                     mg[i] = double.Parse(buf[26]);
-                    NodeMass[i] = double.Parse(buf[27]);
+                    NodeWidth[i] = double.Parse(buf[27]);
                     NodeHeight[i] = double.Parse(buf[28]);
                     InitNodeX[i] = double.Parse(buf[29]);
                     InitNodeY[i] = double.Parse(buf[30]);

@@ -11,8 +11,8 @@ namespace wallstat1
         public static bool walk = false;
         public static void Project3DTo2D(double x, double y, double z)
         {
-            double gasX;
-            double gasY;
+            double planeX;
+            double planeY;
             double RzxA = -thetaC;
             double RzxB;
             double RzxC;
@@ -22,11 +22,11 @@ namespace wallstat1
 
             RzxB = x * Math.Cos(RzxA) - y * Math.Sin(RzxA);
             RzxC = x * Math.Sin(RzxA) + y * Math.Cos(RzxA);
-            gasX = -RzxB * Math.Sin(0) + RzxC * Math.Cos(0);
-            gasY = -RzxB * Math.Cos(0) * Math.Cos(RyzA) - RzxC * Math.Sin(0) * Math.Cos(RyzA) + z * Math.Sin(RyzA);
+            planeX = -RzxB * Math.Sin(0) + RzxC * Math.Cos(0);
+            planeY = -RzxB * Math.Cos(0) * Math.Cos(RyzA) - RzxC * Math.Sin(0) * Math.Cos(RyzA) + z * Math.Sin(RyzA);
 
-            ScreenX = Xmax + ProjectionNear / ProjectionFar * gasX;
-            ScreenY = Ymax - ProjectionNear / ProjectionFar * gasY;
+            ScreenX = Xmax + ProjectionNear / ProjectionFar * planeX;
+            ScreenY = Ymax - ProjectionNear / ProjectionFar * planeY;
         }
         public static void g_line(System.Drawing.Pen Pens,System.Drawing.Graphics g, double x1, double y1, double x2, double y2)
         {

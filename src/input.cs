@@ -22,7 +22,7 @@ namespace wallstat1
 			NodeForceX = new double[n]; NodeForceY = new double[n]; NodeForceZ = new double[n];
 			tx = new double[n]; ty = new double[n]; tz = new double[n]; dtx = new double[n]; dty = new double[n]; dtz = new double[n];
 			vtx = new double[n]; vty = new double[n]; vtz = new double[n]; mx = new double[n]; my = new double[n]; mz = new double[n]; mg = new double[n];
-			NodeMass = new double[n]; NodeHeight = new double[n]; InitNodeX = new double[n]; InitNodeY = new double[n]; InitNodeZ = new double[n];
+			NodeWidth = new double[n]; NodeHeight = new double[n]; InitNodeX = new double[n]; InitNodeY = new double[n]; InitNodeZ = new double[n];
 			ax0 = new double[n]; ay0 = new double[n]; az0 = new double[n]; atx0 = new double[n]; aty0 = new double[n]; atz0 = new double[n];
 			int m = Math.Max(n, M_x0.Length);
 			M_x = new double[m]; M_y = new double[m]; M_z = new double[m];

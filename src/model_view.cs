@@ -116,9 +116,9 @@ namespace wallstat1
 		
 		
 		/// <summary>
-		/// The test material.
+		/// The material of each roof.
 		/// </summary>
-		Material[] testMaterial ;
+		Material[] roofMaterial ;
 		
 		/// <summary>
 		/// Creates the camera, the light and the material colours.
@@ -144,7 +144,7 @@ namespace wallstat1
 			mat_diffuse_trans2 = new float[]{0.5f, 0.5f, 0.5f, 0.2f};
 			mat_diffuse_wall = new float[]{0xC8/255.0f, 0xA4/255.0f, 0x6E/255.0f, (float)(wallstat1.on_off.trans)};
 			mat_diffuse_roof = new float[]{0x64/255.0f, 0x64/255.0f, 0x64/255.0f, (float)(wallstat1.on_off.trans)};
-			testMaterial = new Material[MainForm.roof_number.Length + 1];
+			roofMaterial = new Material[MainForm.roof_number.Length + 1];
 			quad = new GLSharp.Mesh();
 			}
 		
@@ -330,7 +330,7 @@ namespace wallstat1
 		/// </summary>
 		private void Draw()
 			{
-			int here1,here2,l;
+			int i,j,l;
 			
 			cam.ApplyView();
 			
@@ -378,41 +378,41 @@ namespace wallstat1
 			check_overlap3 = new bool[100000];
 			check_overlap4 = new bool[100000];
 			
-			for(here1=1;here1<=MainForm.EleInc;here1++)
-				check_overlap2[here1]=false;
-			for(here1=1;here1<=MainForm.SprInc;here1++)
+			for(i=1;i<=MainForm.EleInc;i++)
+				check_overlap2[i]=false;
+			for(i=1;i<=MainForm.SprInc;i++)
 				{
-				check_overlap[here1]=false;
-				check_overlap3[here1]=false;	//要素ラベル用
-				check_overlap4[here1]=false;	//部材ラベル用
+				check_overlap[i]=false;
+				check_overlap3[i]=false;	//要素ラベル用
+				check_overlap4[i]=false;	//部材ラベル用
 				}
 			
 			if(wallstat1.on_off.SprNo)	//部材番号
 				{
-				for(here1=1;here1<=MainForm.SprInc;here1++)
+				for(i=1;i<=MainForm.SprInc;i++)
 					{
 					overlap=false;
-					bitmapTextLabel = new BitmapTextLabel (here1.ToString(), bitmapFont, TextLayout.DisplayListLayout, 0, 0, bitmapGlyphDictionary);
-					for(here2=1;here2<here1;here2++)
+					bitmapTextLabel = new BitmapTextLabel (i.ToString(), bitmapFont, TextLayout.DisplayListLayout, 0, 0, bitmapGlyphDictionary);
+					for(j=1;j<i;j++)
 						{ 
-						if((((MainForm.NodeX[MainForm.SpringStartIndex[here1]]+MainForm.NodeX[MainForm.SpringEndIndex[here1]])/2.0-(MainForm.NodeX[MainForm.SpringStartIndex[here2]]+MainForm.NodeX[MainForm.SpringEndIndex[here2]])/2.0)*((MainForm.NodeX[MainForm.SpringStartIndex[here1]]+MainForm.NodeX[MainForm.SpringEndIndex[here1]])/2.0-(MainForm.NodeX[MainForm.SpringStartIndex[here2]]+MainForm.NodeX[MainForm.SpringEndIndex[here2]])/2.0)
-						  +((MainForm.NodeY[MainForm.SpringStartIndex[here1]]+MainForm.NodeY[MainForm.SpringEndIndex[here1]])/2.0-(MainForm.NodeY[MainForm.SpringStartIndex[here2]]+MainForm.NodeY[MainForm.SpringEndIndex[here2]])/2.0)*((MainForm.NodeY[MainForm.SpringStartIndex[here1]]+MainForm.NodeY[MainForm.SpringEndIndex[here1]])/2.0-(MainForm.NodeY[MainForm.SpringStartIndex[here2]]+MainForm.NodeY[MainForm.SpringEndIndex[here2]])/2.0)
-						  +((MainForm.NodeZ[MainForm.SpringStartIndex[here1]]+MainForm.NodeZ[MainForm.SpringEndIndex[here1]])/2.0-(MainForm.NodeZ[MainForm.SpringStartIndex[here2]]+MainForm.NodeZ[MainForm.SpringEndIndex[here2]])/2.0)*((MainForm.NodeZ[MainForm.SpringStartIndex[here1]]+MainForm.NodeZ[MainForm.SpringEndIndex[here1]])/2.0-(MainForm.NodeZ[MainForm.SpringStartIndex[here2]]+MainForm.NodeZ[MainForm.SpringEndIndex[here2]])/2.0))<0.001)
+						if((((MainForm.NodeX[MainForm.SpringStartIndex[i]]+MainForm.NodeX[MainForm.SpringEndIndex[i]])/2.0-(MainForm.NodeX[MainForm.SpringStartIndex[j]]+MainForm.NodeX[MainForm.SpringEndIndex[j]])/2.0)*((MainForm.NodeX[MainForm.SpringStartIndex[i]]+MainForm.NodeX[MainForm.SpringEndIndex[i]])/2.0-(MainForm.NodeX[MainForm.SpringStartIndex[j]]+MainForm.NodeX[MainForm.SpringEndIndex[j]])/2.0)
+						  +((MainForm.NodeY[MainForm.SpringStartIndex[i]]+MainForm.NodeY[MainForm.SpringEndIndex[i]])/2.0-(MainForm.NodeY[MainForm.SpringStartIndex[j]]+MainForm.NodeY[MainForm.SpringEndIndex[j]])/2.0)*((MainForm.NodeY[MainForm.SpringStartIndex[i]]+MainForm.NodeY[MainForm.SpringEndIndex[i]])/2.0-(MainForm.NodeY[MainForm.SpringStartIndex[j]]+MainForm.NodeY[MainForm.SpringEndIndex[j]])/2.0)
+						  +((MainForm.NodeZ[MainForm.SpringStartIndex[i]]+MainForm.NodeZ[MainForm.SpringEndIndex[i]])/2.0-(MainForm.NodeZ[MainForm.SpringStartIndex[j]]+MainForm.NodeZ[MainForm.SpringEndIndex[j]])/2.0)*((MainForm.NodeZ[MainForm.SpringStartIndex[i]]+MainForm.NodeZ[MainForm.SpringEndIndex[i]])/2.0-(MainForm.NodeZ[MainForm.SpringStartIndex[j]]+MainForm.NodeZ[MainForm.SpringEndIndex[j]])/2.0))<0.001)
 							{
 							overlap=true;
-							check_overlap[here1]=true;
+							check_overlap[i]=true;
 							break;
 							}
 						}
 					if(overlap==true)
 						{
-						if(check_overlap[here2]==true)
-							GL.RasterPos3((MainForm.NodeX[MainForm.SpringStartIndex[here1]]+MainForm.NodeX[MainForm.SpringEndIndex[here1]])/2.0, (MainForm.NodeY[MainForm.SpringStartIndex[here1]]+MainForm.NodeY[MainForm.SpringEndIndex[here1]])/2.0,(MainForm.NodeZ[MainForm.SpringStartIndex[here1]]+MainForm.NodeZ[MainForm.SpringEndIndex[here1]])/2.0+0.2);
+						if(check_overlap[j]==true)
+							GL.RasterPos3((MainForm.NodeX[MainForm.SpringStartIndex[i]]+MainForm.NodeX[MainForm.SpringEndIndex[i]])/2.0, (MainForm.NodeY[MainForm.SpringStartIndex[i]]+MainForm.NodeY[MainForm.SpringEndIndex[i]])/2.0,(MainForm.NodeZ[MainForm.SpringStartIndex[i]]+MainForm.NodeZ[MainForm.SpringEndIndex[i]])/2.0+0.2);
 						else
-							GL.RasterPos3((MainForm.NodeX[MainForm.SpringStartIndex[here1]]+MainForm.NodeX[MainForm.SpringEndIndex[here1]])/2.0, (MainForm.NodeY[MainForm.SpringStartIndex[here1]]+MainForm.NodeY[MainForm.SpringEndIndex[here1]])/2.0,(MainForm.NodeZ[MainForm.SpringStartIndex[here1]]+MainForm.NodeZ[MainForm.SpringEndIndex[here1]])/2.0+0.1);
+							GL.RasterPos3((MainForm.NodeX[MainForm.SpringStartIndex[i]]+MainForm.NodeX[MainForm.SpringEndIndex[i]])/2.0, (MainForm.NodeY[MainForm.SpringStartIndex[i]]+MainForm.NodeY[MainForm.SpringEndIndex[i]])/2.0,(MainForm.NodeZ[MainForm.SpringStartIndex[i]]+MainForm.NodeZ[MainForm.SpringEndIndex[i]])/2.0+0.1);
 						}
 					else
-						GL.RasterPos3((MainForm.NodeX[MainForm.SpringStartIndex[here1]]+MainForm.NodeX[MainForm.SpringEndIndex[here1]])/2.0, (MainForm.NodeY[MainForm.SpringStartIndex[here1]]+MainForm.NodeY[MainForm.SpringEndIndex[here1]])/2.0,(MainForm.NodeZ[MainForm.SpringStartIndex[here1]]+MainForm.NodeZ[MainForm.SpringEndIndex[here1]])/2.0);
+						GL.RasterPos3((MainForm.NodeX[MainForm.SpringStartIndex[i]]+MainForm.NodeX[MainForm.SpringEndIndex[i]])/2.0, (MainForm.NodeY[MainForm.SpringStartIndex[i]]+MainForm.NodeY[MainForm.SpringEndIndex[i]])/2.0,(MainForm.NodeZ[MainForm.SpringStartIndex[i]]+MainForm.NodeZ[MainForm.SpringEndIndex[i]])/2.0);
 					
 					bitmapTextLabel.Draw();
 					}
@@ -421,30 +421,30 @@ namespace wallstat1
 			
 			if(wallstat1.on_off.EleNo)	//節点番号
 				{
-				for(here1=1;here1<=MainForm.EleInc;here1++)
+				for(i=1;i<=MainForm.EleInc;i++)
 					{
 					overlap=false;
-					bitmapTextLabel = new BitmapTextLabel (here1.ToString(), bitmapFont, TextLayout.DisplayListLayout, 0, 0, bitmapGlyphDictionary);
-					for(here2=1;here2<here1;here2++)
+					bitmapTextLabel = new BitmapTextLabel (i.ToString(), bitmapFont, TextLayout.DisplayListLayout, 0, 0, bitmapGlyphDictionary);
+					for(j=1;j<i;j++)
 						{ 
-						if(((MainForm.NodeX[here1]-MainForm.NodeX[here2])*(MainForm.NodeX[here1]-MainForm.NodeX[here2])
-						   +(MainForm.NodeY[here1]-MainForm.NodeY[here2])*(MainForm.NodeY[here1]-MainForm.NodeY[here2])
-						   +(MainForm.NodeZ[here1]-MainForm.NodeZ[here2])*(MainForm.NodeZ[here1]-MainForm.NodeZ[here2]))<0.001)
+						if(((MainForm.NodeX[i]-MainForm.NodeX[j])*(MainForm.NodeX[i]-MainForm.NodeX[j])
+						   +(MainForm.NodeY[i]-MainForm.NodeY[j])*(MainForm.NodeY[i]-MainForm.NodeY[j])
+						   +(MainForm.NodeZ[i]-MainForm.NodeZ[j])*(MainForm.NodeZ[i]-MainForm.NodeZ[j]))<0.001)
 							{
 							overlap=true;
-							check_overlap2[here1]=true;
+							check_overlap2[i]=true;
 							break;
 							}
 						}
 					if(overlap==true)
 						{
-						if(check_overlap2[here2]==true)
-							GL.RasterPos3(MainForm.NodeX[here1], MainForm.NodeY[here1],MainForm.NodeZ[here1]+0.2);
+						if(check_overlap2[j]==true)
+							GL.RasterPos3(MainForm.NodeX[i], MainForm.NodeY[i],MainForm.NodeZ[i]+0.2);
 						else
-							GL.RasterPos3(MainForm.NodeX[here1], MainForm.NodeY[here1], MainForm.NodeZ[here1]+0.1);
+							GL.RasterPos3(MainForm.NodeX[i], MainForm.NodeY[i], MainForm.NodeZ[i]+0.1);
 						}
 					else
-						GL.RasterPos3(MainForm.NodeX[here1], MainForm.NodeY[here1], MainForm.NodeZ[here1]);
+						GL.RasterPos3(MainForm.NodeX[i], MainForm.NodeY[i], MainForm.NodeZ[i]);
 					
 					bitmapTextLabel.Draw();
 					}
@@ -475,7 +475,7 @@ namespace wallstat1
 							lz = 0;
 							mz = 0;
 							nz = 1;
-							b = MainForm.NodeMass[MainForm.SpringStartIndex[l]]/2.0;
+							b = MainForm.NodeWidth[MainForm.SpringStartIndex[l]]/2.0;
 							h = MainForm.NodeHeight[MainForm.SpringStartIndex[l]]/2.0;
 							}
 						else if(Math.Abs(MainForm.NodeY[MainForm.SpringEndIndex[l]]-MainForm.NodeY[MainForm.SpringStartIndex[l]])>0.000001)
@@ -489,7 +489,7 @@ namespace wallstat1
 							lz = 0;
 							mz = 0;
 							nz = 1;
-							b = MainForm.NodeMass[MainForm.SpringStartIndex[l]]/2.0;
+							b = MainForm.NodeWidth[MainForm.SpringStartIndex[l]]/2.0;
 							h = MainForm.NodeHeight[MainForm.SpringStartIndex[l]]/2.0;
 							}
 						else if(Math.Abs(MainForm.NodeZ[MainForm.SpringEndIndex[l]]-MainForm.NodeZ[MainForm.SpringStartIndex[l]])>0.000001)
@@ -503,7 +503,7 @@ namespace wallstat1
 							lz = 0;
 							mz = 1;
 							nz = 0;
-							b = MainForm.NodeMass[MainForm.SpringStartIndex[l]]/2.0;
+							b = MainForm.NodeWidth[MainForm.SpringStartIndex[l]]/2.0;
 							h = MainForm.NodeHeight[MainForm.SpringStartIndex[l]]/2.0;
 							}
 						}
@@ -521,7 +521,7 @@ namespace wallstat1
 						lz=MainForm.lz0[l]/t;
 						mz=MainForm.mz0[l]/t;
 						nz=MainForm.nz0[l]/t;
-						b=MainForm.NodeMass[MainForm.SpringStartIndex[l]]/2.0;
+						b=MainForm.NodeWidth[MainForm.SpringStartIndex[l]]/2.0;
 						h=MainForm.NodeHeight[MainForm.SpringStartIndex[l]]/2.0;
 						}
 					if(wallstat1.on_off.Surface)
@@ -874,7 +874,7 @@ namespace wallstat1
 								GL.Translate((MainForm.NodeX[MainForm.SpringEndIndex[l]]+9*MainForm.NodeX[MainForm.SpringStartIndex[l]])/10.0,(MainForm.NodeY[MainForm.SpringEndIndex[l]]+9*MainForm.NodeY[MainForm.SpringStartIndex[l]])/10.0,(MainForm.NodeZ[MainForm.SpringEndIndex[l]]+9*MainForm.NodeZ[MainForm.SpringStartIndex[l]])/10.0);
 								GL.Scale(0.4f, 0.4f,0.4f);
 								
-								myglSolidSphere(16);
+								myglWireSphere(16);
 								GL.PopMatrix();
 								}
 							}
@@ -890,7 +890,7 @@ namespace wallstat1
 								GL.PushMatrix();
 								GL.Translate((MainForm.NodeX[MainForm.SpringStartIndex[l]]+9*MainForm.NodeX[MainForm.SpringEndIndex[l]])/10.0,(MainForm.NodeY[MainForm.SpringStartIndex[l]]+9*MainForm.NodeY[MainForm.SpringEndIndex[l]])/10.0,(MainForm.NodeZ[MainForm.SpringStartIndex[l]]+9*MainForm.NodeZ[MainForm.SpringEndIndex[l]])/10.0);
 								GL.Scale(0.4f, 0.4f,0.4f);
-								myglSolidSphere(16);
+								myglWireSphere(16);
 								GL.PopMatrix();
 								}
 							}
@@ -956,11 +956,11 @@ namespace wallstat1
 							GL.Material(MaterialFace.Front, MaterialParameter.Diffuse, mat_diffuse_blue);
 							bitmapFont = blueFont;
 							bitmapTextLabel=new BitmapTextLabel (MainForm.SpringEnMax[l].ToString("F2"), bitmapFont, TextLayout.DisplayListLayout, 0, 0, bitmapGlyphDictionary);
-							for(here2=1;here2<l;here2++)
+							for(j=1;j<l;j++)
 								{ 
-								if((((MainForm.NodeX[MainForm.SpringStartIndex[l]]+MainForm.NodeX[MainForm.SpringEndIndex[l]])/2.0-(MainForm.NodeX[MainForm.SpringStartIndex[here2]]+MainForm.NodeX[MainForm.SpringEndIndex[here2]])/2.0)*((MainForm.NodeX[MainForm.SpringStartIndex[l]]+MainForm.NodeX[MainForm.SpringEndIndex[l]])/2.0-(MainForm.NodeX[MainForm.SpringStartIndex[here2]]+MainForm.NodeX[MainForm.SpringEndIndex[here2]])/2.0)
-								  +((MainForm.NodeY[MainForm.SpringStartIndex[l]]+MainForm.NodeY[MainForm.SpringEndIndex[l]])/2.0-(MainForm.NodeY[MainForm.SpringStartIndex[here2]]+MainForm.NodeY[MainForm.SpringEndIndex[here2]])/2.0)*((MainForm.NodeY[MainForm.SpringStartIndex[l]]+MainForm.NodeY[MainForm.SpringEndIndex[l]])/2.0-(MainForm.NodeY[MainForm.SpringStartIndex[here2]]+MainForm.NodeY[MainForm.SpringEndIndex[here2]])/2.0)
-								  +((MainForm.NodeZ[MainForm.SpringStartIndex[l]]+MainForm.NodeZ[MainForm.SpringEndIndex[l]])/2.0-(MainForm.NodeZ[MainForm.SpringStartIndex[here2]]+MainForm.NodeZ[MainForm.SpringEndIndex[here2]])/2.0)*((MainForm.NodeZ[MainForm.SpringStartIndex[l]]+MainForm.NodeZ[MainForm.SpringEndIndex[l]])/2.0-(MainForm.NodeZ[MainForm.SpringStartIndex[here2]]+MainForm.NodeZ[MainForm.SpringEndIndex[here2]])/2.0))<0.001)
+								if((((MainForm.NodeX[MainForm.SpringStartIndex[l]]+MainForm.NodeX[MainForm.SpringEndIndex[l]])/2.0-(MainForm.NodeX[MainForm.SpringStartIndex[j]]+MainForm.NodeX[MainForm.SpringEndIndex[j]])/2.0)*((MainForm.NodeX[MainForm.SpringStartIndex[l]]+MainForm.NodeX[MainForm.SpringEndIndex[l]])/2.0-(MainForm.NodeX[MainForm.SpringStartIndex[j]]+MainForm.NodeX[MainForm.SpringEndIndex[j]])/2.0)
+								  +((MainForm.NodeY[MainForm.SpringStartIndex[l]]+MainForm.NodeY[MainForm.SpringEndIndex[l]])/2.0-(MainForm.NodeY[MainForm.SpringStartIndex[j]]+MainForm.NodeY[MainForm.SpringEndIndex[j]])/2.0)*((MainForm.NodeY[MainForm.SpringStartIndex[l]]+MainForm.NodeY[MainForm.SpringEndIndex[l]])/2.0-(MainForm.NodeY[MainForm.SpringStartIndex[j]]+MainForm.NodeY[MainForm.SpringEndIndex[j]])/2.0)
+								  +((MainForm.NodeZ[MainForm.SpringStartIndex[l]]+MainForm.NodeZ[MainForm.SpringEndIndex[l]])/2.0-(MainForm.NodeZ[MainForm.SpringStartIndex[j]]+MainForm.NodeZ[MainForm.SpringEndIndex[j]])/2.0)*((MainForm.NodeZ[MainForm.SpringStartIndex[l]]+MainForm.NodeZ[MainForm.SpringEndIndex[l]])/2.0-(MainForm.NodeZ[MainForm.SpringStartIndex[j]]+MainForm.NodeZ[MainForm.SpringEndIndex[j]])/2.0))<0.001)
 									{
 									overlap=true;
 									break;
@@ -968,7 +968,7 @@ namespace wallstat1
 								}
 							if(overlap==true)
 								{
-								if(check_overlap3[here2]==true)
+								if(check_overlap3[j]==true)
 									GL.RasterPos3((MainForm.NodeX[MainForm.SpringStartIndex[l]]+MainForm.NodeX[MainForm.SpringEndIndex[l]])/2.0, (MainForm.NodeY[MainForm.SpringStartIndex[l]]+MainForm.NodeY[MainForm.SpringEndIndex[l]])/2.0,(MainForm.NodeZ[MainForm.SpringStartIndex[l]]+MainForm.NodeZ[MainForm.SpringEndIndex[l]])/2.0+0.2);
 								else
 									GL.RasterPos3((MainForm.NodeX[MainForm.SpringStartIndex[l]]+MainForm.NodeX[MainForm.SpringEndIndex[l]])/2.0, (MainForm.NodeY[MainForm.SpringStartIndex[l]]+MainForm.NodeY[MainForm.SpringEndIndex[l]])/2.0,(MainForm.NodeZ[MainForm.SpringStartIndex[l]]+MainForm.NodeZ[MainForm.SpringEndIndex[l]])/2.0+0.1);
@@ -985,11 +985,11 @@ namespace wallstat1
 							GL.Material(MaterialFace.Front, MaterialParameter.Diffuse, mat_diffuse_blue);
 							bitmapFont = blueFont;
 							bitmapTextLabel=new BitmapTextLabel (MainForm.SpringUnMax[l].ToString("F4"), bitmapFont, TextLayout.DisplayListLayout, 0, 0, bitmapGlyphDictionary);
-							for(here2=1;here2<l;here2++)
+							for(j=1;j<l;j++)
 								{ 
-								if((((MainForm.NodeX[MainForm.SpringStartIndex[l]]+MainForm.NodeX[MainForm.SpringEndIndex[l]])/2.0-(MainForm.NodeX[MainForm.SpringStartIndex[here2]]+MainForm.NodeX[MainForm.SpringEndIndex[here2]])/2.0)*((MainForm.NodeX[MainForm.SpringStartIndex[l]]+MainForm.NodeX[MainForm.SpringEndIndex[l]])/2.0-(MainForm.NodeX[MainForm.SpringStartIndex[here2]]+MainForm.NodeX[MainForm.SpringEndIndex[here2]])/2.0)
-								  +((MainForm.NodeY[MainForm.SpringStartIndex[l]]+MainForm.NodeY[MainForm.SpringEndIndex[l]])/2.0-(MainForm.NodeY[MainForm.SpringStartIndex[here2]]+MainForm.NodeY[MainForm.SpringEndIndex[here2]])/2.0)*((MainForm.NodeY[MainForm.SpringStartIndex[l]]+MainForm.NodeY[MainForm.SpringEndIndex[l]])/2.0-(MainForm.NodeY[MainForm.SpringStartIndex[here2]]+MainForm.NodeY[MainForm.SpringEndIndex[here2]])/2.0)
-								  +((MainForm.NodeZ[MainForm.SpringStartIndex[l]]+MainForm.NodeZ[MainForm.SpringEndIndex[l]])/2.0-(MainForm.NodeZ[MainForm.SpringStartIndex[here2]]+MainForm.NodeZ[MainForm.SpringEndIndex[here2]])/2.0)*((MainForm.NodeZ[MainForm.SpringStartIndex[l]]+MainForm.NodeZ[MainForm.SpringEndIndex[l]])/2.0-(MainForm.NodeZ[MainForm.SpringStartIndex[here2]]+MainForm.NodeZ[MainForm.SpringEndIndex[here2]])/2.0))<0.001)
+								if((((MainForm.NodeX[MainForm.SpringStartIndex[l]]+MainForm.NodeX[MainForm.SpringEndIndex[l]])/2.0-(MainForm.NodeX[MainForm.SpringStartIndex[j]]+MainForm.NodeX[MainForm.SpringEndIndex[j]])/2.0)*((MainForm.NodeX[MainForm.SpringStartIndex[l]]+MainForm.NodeX[MainForm.SpringEndIndex[l]])/2.0-(MainForm.NodeX[MainForm.SpringStartIndex[j]]+MainForm.NodeX[MainForm.SpringEndIndex[j]])/2.0)
+								  +((MainForm.NodeY[MainForm.SpringStartIndex[l]]+MainForm.NodeY[MainForm.SpringEndIndex[l]])/2.0-(MainForm.NodeY[MainForm.SpringStartIndex[j]]+MainForm.NodeY[MainForm.SpringEndIndex[j]])/2.0)*((MainForm.NodeY[MainForm.SpringStartIndex[l]]+MainForm.NodeY[MainForm.SpringEndIndex[l]])/2.0-(MainForm.NodeY[MainForm.SpringStartIndex[j]]+MainForm.NodeY[MainForm.SpringEndIndex[j]])/2.0)
+								  +((MainForm.NodeZ[MainForm.SpringStartIndex[l]]+MainForm.NodeZ[MainForm.SpringEndIndex[l]])/2.0-(MainForm.NodeZ[MainForm.SpringStartIndex[j]]+MainForm.NodeZ[MainForm.SpringEndIndex[j]])/2.0)*((MainForm.NodeZ[MainForm.SpringStartIndex[l]]+MainForm.NodeZ[MainForm.SpringEndIndex[l]])/2.0-(MainForm.NodeZ[MainForm.SpringStartIndex[j]]+MainForm.NodeZ[MainForm.SpringEndIndex[j]])/2.0))<0.001)
 									{
 									overlap=true;
 									break;
@@ -997,7 +997,7 @@ namespace wallstat1
 								}
 							if(overlap==true)
 								{
-								if(check_overlap4[here2]==true)
+								if(check_overlap4[j]==true)
 									GL.RasterPos3((MainForm.NodeX[MainForm.SpringStartIndex[l]]+MainForm.NodeX[MainForm.SpringEndIndex[l]])/2.0, (MainForm.NodeY[MainForm.SpringStartIndex[l]]+MainForm.NodeY[MainForm.SpringEndIndex[l]])/2.0,(MainForm.NodeZ[MainForm.SpringStartIndex[l]]+MainForm.NodeZ[MainForm.SpringEndIndex[l]])/2.0+0.2);
 								else
 									GL.RasterPos3((MainForm.NodeX[MainForm.SpringStartIndex[l]]+MainForm.NodeX[MainForm.SpringEndIndex[l]])/2.0, (MainForm.NodeY[MainForm.SpringStartIndex[l]]+MainForm.NodeY[MainForm.SpringEndIndex[l]])/2.0,(MainForm.NodeZ[MainForm.SpringStartIndex[l]]+MainForm.NodeZ[MainForm.SpringEndIndex[l]])/2.0+0.1);
@@ -1017,7 +1017,7 @@ namespace wallstat1
 							GL.PushMatrix();
 							GL.Translate(MainForm.NodeX[MainForm.SpringStartIndex[l]],MainForm.NodeY[MainForm.SpringStartIndex[l]],MainForm.NodeZ[MainForm.SpringStartIndex[l]]);
 							GL.Scale(0.3f, 0.3f,0.3f);
-							myglSolidSphere(16);
+							myglWireSphere(16);
 							GL.PopMatrix();
 							}
 						
@@ -1458,7 +1458,7 @@ namespace wallstat1
 					lz = 0;
 					mz = 0;
 					nz = 1;
-					b = MainForm.NodeMass[MainForm.SpringStartIndex[l]]/2.0;
+					b = MainForm.NodeWidth[MainForm.SpringStartIndex[l]]/2.0;
 					h = MainForm.NodeHeight[MainForm.SpringStartIndex[l]]/2.0;
 					}
 				else if(Math.Abs(MainForm.NodeY[MainForm.SpringEndIndex[l]]-MainForm.NodeY[MainForm.SpringStartIndex[l]])>0.000001)
@@ -1472,7 +1472,7 @@ namespace wallstat1
 					lz = 0;
 					mz = 0;
 					nz = 1;
-					b = MainForm.NodeMass[MainForm.SpringStartIndex[l]]/2.0;
+					b = MainForm.NodeWidth[MainForm.SpringStartIndex[l]]/2.0;
 					h = MainForm.NodeHeight[MainForm.SpringStartIndex[l]]/2.0;
 					}
 				else if(Math.Abs(MainForm.NodeZ[MainForm.SpringEndIndex[l]]-MainForm.NodeZ[MainForm.SpringStartIndex[l]])>0.000001)
@@ -1486,7 +1486,7 @@ namespace wallstat1
 					lz = 0;
 					mz = 1;
 					nz = 0;
-					b = MainForm.NodeMass[MainForm.SpringStartIndex[l]]/2.0;
+					b = MainForm.NodeWidth[MainForm.SpringStartIndex[l]]/2.0;
 					h = MainForm.NodeHeight[MainForm.SpringStartIndex[l]]/2.0;
 					}
 				}
@@ -1501,7 +1501,7 @@ namespace wallstat1
 				lz=MainForm.M_lz0[l];
 				mz=MainForm.M_mz0[l];
 				nz=MainForm.M_nz0[l];
-				b=MainForm.NodeMass[MainForm.SpringStartIndex[l]]/2.0;
+				b=MainForm.NodeWidth[MainForm.SpringStartIndex[l]]/2.0;
 				h=MainForm.NodeHeight[MainForm.SpringStartIndex[l]]/2.0;
 				}
 			if(MainForm.traj!=0 && wallstat1.on_off.Initialpos)//Draw Initial Position
@@ -1676,7 +1676,7 @@ namespace wallstat1
 							
 							GL.Scale(0.2f, 0.2f,0.2f);
 							
-							myglSolidSphere(16);
+							myglWireSphere(16);
 							GL.PopMatrix();
 							}
 				}
@@ -1698,30 +1698,30 @@ namespace wallstat1
 			
 			if(wallstat1.on_off.mesh_x==30 && wallstat1.on_off.mesh_y==30)		//ぴったりなX方向メッシュ数、Y方向メッシュ数は1440,2569
 				{
-				for(here1=1;here1< (int)(MainForm.tMax_x/0.455)+8;here1++)
+				for(i=1;i< (int)(MainForm.tMax_x/0.455)+8;i++)
 					{
-					for(here2=1;here2< (int)(MainForm.tMax_y/0.455)+8 ;here2++)
+					for(j=1;j< (int)(MainForm.tMax_y/0.455)+8 ;j++)
 						{//y
 						GL.Begin(BeginMode.Quads);
-						GL.Vertex3(MainForm.GlobalX[0]-1.82+here1*(0.455),MainForm.GlobalY[0]-1.82+here2*(0.455),MainForm.GlobalZ[0]);
-						GL.Vertex3(MainForm.GlobalX[0]-1.82+(0.455)+here1*(0.455),MainForm.GlobalY[0]-1.82+here2*(0.455),MainForm.GlobalZ[0]);
-						GL.Vertex3(MainForm.GlobalX[0]-1.82+(0.455)+here1*(0.455),MainForm.GlobalY[0]-1.82+(0.455)+here2*(0.455),MainForm.GlobalZ[0]);
-						GL.Vertex3(MainForm.GlobalX[0]-1.82+here1*(0.455),MainForm.GlobalY[0]-1.82+(0.455)+here2*(0.455),MainForm.GlobalZ[0]);
+						GL.Vertex3(MainForm.GlobalX[0]-1.82+i*(0.455),MainForm.GlobalY[0]-1.82+j*(0.455),MainForm.GlobalZ[0]);
+						GL.Vertex3(MainForm.GlobalX[0]-1.82+(0.455)+i*(0.455),MainForm.GlobalY[0]-1.82+j*(0.455),MainForm.GlobalZ[0]);
+						GL.Vertex3(MainForm.GlobalX[0]-1.82+(0.455)+i*(0.455),MainForm.GlobalY[0]-1.82+(0.455)+j*(0.455),MainForm.GlobalZ[0]);
+						GL.Vertex3(MainForm.GlobalX[0]-1.82+i*(0.455),MainForm.GlobalY[0]-1.82+(0.455)+j*(0.455),MainForm.GlobalZ[0]);
 						GL.End();
 						}
 					}
 				}
 			else
 				{
-				for(here1=1;here1< wallstat1.on_off.mesh_x+1;here1++)
+				for(i=1;i< wallstat1.on_off.mesh_x+1;i++)
 					{
-					for(here2=1;here2< wallstat1.on_off.mesh_y+1 ;here2++)
+					for(j=1;j< wallstat1.on_off.mesh_y+1 ;j++)
 						{
 						GL.Begin(BeginMode.Quads);
-						GL.Vertex3(MainForm.GlobalX[0]-1.82+here1*(0.455),MainForm.GlobalY[0]-1.82+here2*(0.455),MainForm.GlobalZ[0]);
-						GL.Vertex3(MainForm.GlobalX[0]-1.82+(0.455)+here1*(0.455),MainForm.GlobalY[0]-1.82+here2*(0.455),MainForm.GlobalZ[0]);
-						GL.Vertex3(MainForm.GlobalX[0]-1.82+(0.455)+here1*(0.455),MainForm.GlobalY[0]-1.82+(0.455)+here2*(0.455),MainForm.GlobalZ[0]);
-						GL.Vertex3(MainForm.GlobalX[0]-1.82+here1*(0.455),MainForm.GlobalY[0]-1.82+(0.455)+here2*(0.455),MainForm.GlobalZ[0]);
+						GL.Vertex3(MainForm.GlobalX[0]-1.82+i*(0.455),MainForm.GlobalY[0]-1.82+j*(0.455),MainForm.GlobalZ[0]);
+						GL.Vertex3(MainForm.GlobalX[0]-1.82+(0.455)+i*(0.455),MainForm.GlobalY[0]-1.82+j*(0.455),MainForm.GlobalZ[0]);
+						GL.Vertex3(MainForm.GlobalX[0]-1.82+(0.455)+i*(0.455),MainForm.GlobalY[0]-1.82+(0.455)+j*(0.455),MainForm.GlobalZ[0]);
+						GL.Vertex3(MainForm.GlobalX[0]-1.82+i*(0.455),MainForm.GlobalY[0]-1.82+(0.455)+j*(0.455),MainForm.GlobalZ[0]);
 						GL.End();
 						}
 					}
@@ -1756,49 +1756,49 @@ namespace wallstat1
 				GL.PolygonMode(MaterialFace.Back,PolygonMode.Fill);
 				GL.Material(MaterialFace.Front, MaterialParameter.Specular, mat_specular);
 				GL.Material(MaterialFace.Front, MaterialParameter.Shininess, mat_shininess);
-				for(here1=1;here1<MainForm.roof_N+2;here1++)
+				for(i=1;i<MainForm.roof_N+2;i++)
 					{//at roof, element division
-					if(MainForm.roof_EleID[here1,0]==0)
+					if(MainForm.roof_EleID[i,0]==0)
 						{
-						MainForm.NodeX[MainForm.roof_EleID[here1,0]]=MainForm.GlobalX[0];
-						MainForm.NodeY[MainForm.roof_EleID[here1,0]]=MainForm.GlobalY[0];
-						MainForm.NodeZ[MainForm.roof_EleID[here1,0]]=MainForm.GlobalZ[0];
-						MainForm.InitNodeX[MainForm.roof_EleID[here1,0]]=MainForm.GL_x_start;
-						MainForm.InitNodeY[MainForm.roof_EleID[here1,0]]=MainForm.GL_y_start;
-						MainForm.InitNodeZ[MainForm.roof_EleID[here1,0]]=MainForm.GL_z_start;
+						MainForm.NodeX[MainForm.roof_EleID[i,0]]=MainForm.GlobalX[0];
+						MainForm.NodeY[MainForm.roof_EleID[i,0]]=MainForm.GlobalY[0];
+						MainForm.NodeZ[MainForm.roof_EleID[i,0]]=MainForm.GlobalZ[0];
+						MainForm.InitNodeX[MainForm.roof_EleID[i,0]]=MainForm.GL_x_start;
+						MainForm.InitNodeY[MainForm.roof_EleID[i,0]]=MainForm.GL_y_start;
+						MainForm.InitNodeZ[MainForm.roof_EleID[i,0]]=MainForm.GL_z_start;
 						}
-					if(MainForm.roof_EleID[here1,1]==0)
+					if(MainForm.roof_EleID[i,1]==0)
 						{
-						MainForm.NodeX[MainForm.roof_EleID[here1,1]]=MainForm.GlobalX[0];
-						MainForm.NodeY[MainForm.roof_EleID[here1,1]]=MainForm.GlobalY[0];
-						MainForm.NodeZ[MainForm.roof_EleID[here1,1]]=MainForm.GlobalZ[0];
-						MainForm.InitNodeX[MainForm.roof_EleID[here1,1]]=MainForm.GL_x_start;
-						MainForm.InitNodeY[MainForm.roof_EleID[here1,1]]=MainForm.GL_y_start;
-						MainForm.InitNodeZ[MainForm.roof_EleID[here1,1]]=MainForm.GL_z_start;
+						MainForm.NodeX[MainForm.roof_EleID[i,1]]=MainForm.GlobalX[0];
+						MainForm.NodeY[MainForm.roof_EleID[i,1]]=MainForm.GlobalY[0];
+						MainForm.NodeZ[MainForm.roof_EleID[i,1]]=MainForm.GlobalZ[0];
+						MainForm.InitNodeX[MainForm.roof_EleID[i,1]]=MainForm.GL_x_start;
+						MainForm.InitNodeY[MainForm.roof_EleID[i,1]]=MainForm.GL_y_start;
+						MainForm.InitNodeZ[MainForm.roof_EleID[i,1]]=MainForm.GL_z_start;
 						}
-					if(MainForm.roof_EleID[here1,2]==0)
+					if(MainForm.roof_EleID[i,2]==0)
 						{
-						MainForm.NodeX[MainForm.roof_EleID[here1,2]]=MainForm.GlobalX[0];
-						MainForm.NodeY[MainForm.roof_EleID[here1,2]]=MainForm.GlobalY[0];
-						MainForm.NodeZ[MainForm.roof_EleID[here1,2]]=MainForm.GlobalZ[0];
-						MainForm.InitNodeX[MainForm.roof_EleID[here1,2]]=MainForm.GL_x_start;
-						MainForm.InitNodeY[MainForm.roof_EleID[here1,2]]=MainForm.GL_y_start;
-						MainForm.InitNodeZ[MainForm.roof_EleID[here1,2]]=MainForm.GL_z_start;
+						MainForm.NodeX[MainForm.roof_EleID[i,2]]=MainForm.GlobalX[0];
+						MainForm.NodeY[MainForm.roof_EleID[i,2]]=MainForm.GlobalY[0];
+						MainForm.NodeZ[MainForm.roof_EleID[i,2]]=MainForm.GlobalZ[0];
+						MainForm.InitNodeX[MainForm.roof_EleID[i,2]]=MainForm.GL_x_start;
+						MainForm.InitNodeY[MainForm.roof_EleID[i,2]]=MainForm.GL_y_start;
+						MainForm.InitNodeZ[MainForm.roof_EleID[i,2]]=MainForm.GL_z_start;
 						}
-					if(MainForm.roof_EleID[here1,3]==0)
+					if(MainForm.roof_EleID[i,3]==0)
 						{
-						MainForm.NodeX[MainForm.roof_EleID[here1,3]]=MainForm.GlobalX[0];
-						MainForm.NodeY[MainForm.roof_EleID[here1,3]]=MainForm.GlobalY[0];
-						MainForm.NodeZ[MainForm.roof_EleID[here1,3]]=MainForm.GlobalZ[0];
-						MainForm.InitNodeX[MainForm.roof_EleID[here1,3]]=MainForm.GL_x_start;
-						MainForm.InitNodeY[MainForm.roof_EleID[here1,3]]=MainForm.GL_y_start;
-						MainForm.InitNodeZ[MainForm.roof_EleID[here1,3]]=MainForm.GL_z_start;
+						MainForm.NodeX[MainForm.roof_EleID[i,3]]=MainForm.GlobalX[0];
+						MainForm.NodeY[MainForm.roof_EleID[i,3]]=MainForm.GlobalY[0];
+						MainForm.NodeZ[MainForm.roof_EleID[i,3]]=MainForm.GlobalZ[0];
+						MainForm.InitNodeX[MainForm.roof_EleID[i,3]]=MainForm.GL_x_start;
+						MainForm.InitNodeY[MainForm.roof_EleID[i,3]]=MainForm.GL_y_start;
+						MainForm.InitNodeZ[MainForm.roof_EleID[i,3]]=MainForm.GL_z_start;
 						}
 					
 					double x_a,y_a,z_a,x_b,y_b,z_b,x_c,y_c,z_c,x_d,y_d,z_d;
 					
 					//add zero element
-					if(here1==MainForm.roof_N+1)
+					if(i==MainForm.roof_N+1)
 						{
 						x_a=0;y_a=0;z_a=0;
 						x_b=0;y_b=0;z_b=0;
@@ -1807,21 +1807,21 @@ namespace wallstat1
 						}
 					else
 						{
-						x_a=MainForm.roof_x[here1,0]+(MainForm.NodeX[MainForm.roof_EleID[here1,0]]-MainForm.InitNodeX[MainForm.roof_EleID[here1,0]]+(MainForm.NodeX[MainForm.roof_EleID2[here1,0]]-MainForm.InitNodeX[MainForm.roof_EleID2[here1,0]]))/2.0;
-						y_a=MainForm.roof_y[here1,0]+(MainForm.NodeY[MainForm.roof_EleID[here1,0]]-MainForm.InitNodeY[MainForm.roof_EleID[here1,0]]+(MainForm.NodeY[MainForm.roof_EleID2[here1,0]]-MainForm.InitNodeY[MainForm.roof_EleID2[here1,0]]))/2.0;
-						z_a=MainForm.roof_z[here1,0]+(MainForm.NodeZ[MainForm.roof_EleID[here1,0]]-MainForm.InitNodeZ[MainForm.roof_EleID[here1,0]]+(MainForm.NodeZ[MainForm.roof_EleID2[here1,0]]-MainForm.InitNodeZ[MainForm.roof_EleID2[here1,0]]))/2.0;
+						x_a=MainForm.roof_x[i,0]+(MainForm.NodeX[MainForm.roof_EleID[i,0]]-MainForm.InitNodeX[MainForm.roof_EleID[i,0]]+(MainForm.NodeX[MainForm.roof_EleID2[i,0]]-MainForm.InitNodeX[MainForm.roof_EleID2[i,0]]))/2.0;
+						y_a=MainForm.roof_y[i,0]+(MainForm.NodeY[MainForm.roof_EleID[i,0]]-MainForm.InitNodeY[MainForm.roof_EleID[i,0]]+(MainForm.NodeY[MainForm.roof_EleID2[i,0]]-MainForm.InitNodeY[MainForm.roof_EleID2[i,0]]))/2.0;
+						z_a=MainForm.roof_z[i,0]+(MainForm.NodeZ[MainForm.roof_EleID[i,0]]-MainForm.InitNodeZ[MainForm.roof_EleID[i,0]]+(MainForm.NodeZ[MainForm.roof_EleID2[i,0]]-MainForm.InitNodeZ[MainForm.roof_EleID2[i,0]]))/2.0;
 						
-						x_b=MainForm.roof_x[here1,1]+(MainForm.NodeX[MainForm.roof_EleID[here1,1]]-MainForm.InitNodeX[MainForm.roof_EleID[here1,1]]+(MainForm.NodeX[MainForm.roof_EleID2[here1,1]]-MainForm.InitNodeX[MainForm.roof_EleID2[here1,1]]))/2.0;
-						y_b=MainForm.roof_y[here1,1]+(MainForm.NodeY[MainForm.roof_EleID[here1,1]]-MainForm.InitNodeY[MainForm.roof_EleID[here1,1]]+(MainForm.NodeY[MainForm.roof_EleID2[here1,1]]-MainForm.InitNodeY[MainForm.roof_EleID2[here1,1]]))/2.0;
-						z_b=MainForm.roof_z[here1,1]+(MainForm.NodeZ[MainForm.roof_EleID[here1,1]]-MainForm.InitNodeZ[MainForm.roof_EleID[here1,1]]+(MainForm.NodeZ[MainForm.roof_EleID2[here1,1]]-MainForm.InitNodeZ[MainForm.roof_EleID2[here1,1]]))/2.0;
+						x_b=MainForm.roof_x[i,1]+(MainForm.NodeX[MainForm.roof_EleID[i,1]]-MainForm.InitNodeX[MainForm.roof_EleID[i,1]]+(MainForm.NodeX[MainForm.roof_EleID2[i,1]]-MainForm.InitNodeX[MainForm.roof_EleID2[i,1]]))/2.0;
+						y_b=MainForm.roof_y[i,1]+(MainForm.NodeY[MainForm.roof_EleID[i,1]]-MainForm.InitNodeY[MainForm.roof_EleID[i,1]]+(MainForm.NodeY[MainForm.roof_EleID2[i,1]]-MainForm.InitNodeY[MainForm.roof_EleID2[i,1]]))/2.0;
+						z_b=MainForm.roof_z[i,1]+(MainForm.NodeZ[MainForm.roof_EleID[i,1]]-MainForm.InitNodeZ[MainForm.roof_EleID[i,1]]+(MainForm.NodeZ[MainForm.roof_EleID2[i,1]]-MainForm.InitNodeZ[MainForm.roof_EleID2[i,1]]))/2.0;
 						
-						x_c=MainForm.roof_x[here1,2]+(MainForm.NodeX[MainForm.roof_EleID[here1,2]]-MainForm.InitNodeX[MainForm.roof_EleID[here1,2]]+(MainForm.NodeX[MainForm.roof_EleID2[here1,2]]-MainForm.InitNodeX[MainForm.roof_EleID2[here1,2]]))/2.0;
-						y_c=MainForm.roof_y[here1,2]+(MainForm.NodeY[MainForm.roof_EleID[here1,2]]-MainForm.InitNodeY[MainForm.roof_EleID[here1,2]]+(MainForm.NodeY[MainForm.roof_EleID2[here1,2]]-MainForm.InitNodeY[MainForm.roof_EleID2[here1,2]]))/2.0;
-						z_c=MainForm.roof_z[here1,2]+(MainForm.NodeZ[MainForm.roof_EleID[here1,2]]-MainForm.InitNodeZ[MainForm.roof_EleID[here1,2]]+(MainForm.NodeZ[MainForm.roof_EleID2[here1,2]]-MainForm.InitNodeZ[MainForm.roof_EleID2[here1,2]]))/2.0;
+						x_c=MainForm.roof_x[i,2]+(MainForm.NodeX[MainForm.roof_EleID[i,2]]-MainForm.InitNodeX[MainForm.roof_EleID[i,2]]+(MainForm.NodeX[MainForm.roof_EleID2[i,2]]-MainForm.InitNodeX[MainForm.roof_EleID2[i,2]]))/2.0;
+						y_c=MainForm.roof_y[i,2]+(MainForm.NodeY[MainForm.roof_EleID[i,2]]-MainForm.InitNodeY[MainForm.roof_EleID[i,2]]+(MainForm.NodeY[MainForm.roof_EleID2[i,2]]-MainForm.InitNodeY[MainForm.roof_EleID2[i,2]]))/2.0;
+						z_c=MainForm.roof_z[i,2]+(MainForm.NodeZ[MainForm.roof_EleID[i,2]]-MainForm.InitNodeZ[MainForm.roof_EleID[i,2]]+(MainForm.NodeZ[MainForm.roof_EleID2[i,2]]-MainForm.InitNodeZ[MainForm.roof_EleID2[i,2]]))/2.0;
 						
-						x_d=MainForm.roof_x[here1,3]+(MainForm.NodeX[MainForm.roof_EleID[here1,3]]-MainForm.InitNodeX[MainForm.roof_EleID[here1,3]]+(MainForm.NodeX[MainForm.roof_EleID2[here1,3]]-MainForm.InitNodeX[MainForm.roof_EleID2[here1,3]]))/2.0;
-						y_d=MainForm.roof_y[here1,3]+(MainForm.NodeY[MainForm.roof_EleID[here1,3]]-MainForm.InitNodeY[MainForm.roof_EleID[here1,3]]+(MainForm.NodeY[MainForm.roof_EleID2[here1,3]]-MainForm.InitNodeY[MainForm.roof_EleID2[here1,3]]))/2.0;
-						z_d=MainForm.roof_z[here1,3]+(MainForm.NodeZ[MainForm.roof_EleID[here1,3]]-MainForm.InitNodeZ[MainForm.roof_EleID[here1,3]]+(MainForm.NodeZ[MainForm.roof_EleID2[here1,3]]-MainForm.InitNodeZ[MainForm.roof_EleID2[here1,3]]))/2.0;
+						x_d=MainForm.roof_x[i,3]+(MainForm.NodeX[MainForm.roof_EleID[i,3]]-MainForm.InitNodeX[MainForm.roof_EleID[i,3]]+(MainForm.NodeX[MainForm.roof_EleID2[i,3]]-MainForm.InitNodeX[MainForm.roof_EleID2[i,3]]))/2.0;
+						y_d=MainForm.roof_y[i,3]+(MainForm.NodeY[MainForm.roof_EleID[i,3]]-MainForm.InitNodeY[MainForm.roof_EleID[i,3]]+(MainForm.NodeY[MainForm.roof_EleID2[i,3]]-MainForm.InitNodeY[MainForm.roof_EleID2[i,3]]))/2.0;
+						z_d=MainForm.roof_z[i,3]+(MainForm.NodeZ[MainForm.roof_EleID[i,3]]-MainForm.InitNodeZ[MainForm.roof_EleID[i,3]]+(MainForm.NodeZ[MainForm.roof_EleID2[i,3]]-MainForm.InitNodeZ[MainForm.roof_EleID2[i,3]]))/2.0;
 						}
 					
 						quad = new GLSharp.Mesh();
@@ -1831,17 +1831,17 @@ namespace wallstat1
 						quad.Vertexes.Add(new float[] { (float)x_d,(float)y_d,(float)z_d });
 						var primitive = new GLSharp.Primitive ();
 						
-						if(here1==MainForm.roof_N+1)
+						if(i==MainForm.roof_N+1)
 							{
-							testMaterial[here1] = new Material("texture sample", System.Drawing.Color.White, 1.0f ,"white.png",false);
+							roofMaterial[i] = new Material("texture sample", System.Drawing.Color.White, 1.0f ,"white.png",false);
 							}
 						else
 							{
-							testMaterial[here1] = new Material("texture sample", System.Drawing.Color.White, 1.0f ,MainForm.roof_file[here1],false);
+							roofMaterial[i] = new Material("texture sample", System.Drawing.Color.White, 1.0f ,MainForm.roof_file[i],false);
 							}
 						
-						quad.Materials.Add (testMaterial[here1]);
-						primitive.material = quad.Materials.IndexOf (testMaterial[here1]);
+						quad.Materials.Add (roofMaterial[i]);
+						primitive.material = quad.Materials.IndexOf (roofMaterial[i]);
 						
 						primitive.vertexIndex = new int[] {0, 1, 2, 3};
 						primitive.uv = new float[][] {     new float[]{0.000f, 0.0000f},
@@ -1863,16 +1863,16 @@ namespace wallstat1
 					GL.Material(MaterialFace.Front, MaterialParameter.Specular, mat_specular);
 					GL.Material(MaterialFace.Front, MaterialParameter.Shininess, mat_shininess);
 					GL.Material(MaterialFace.Front, MaterialParameter.Diffuse, mat_diffuse_roof);
-					for(here1=1;here1<MainForm.roof_N+1;here1++)
+					for(i=1;i<MainForm.roof_N+1;i++)
 						{
 						GL.Begin(BeginMode.Polygon);
 						GL.Normal3(0,0,1);//天面
-						for(here2=0;here2<MainForm.roof_number[here1];here2++)
+						for(j=0;j<MainForm.roof_number[i];j++)
 							{
-							if(MainForm.roof_EleID[here1,0]==0)
-								GL.Vertex3(MainForm.roof_x[here1,here2]+MainForm.GlobalX[0],  MainForm.roof_y[here1,here2]+MainForm.GlobalY[0],  MainForm.roof_z[here1,here2]+MainForm.GlobalZ[0]);//1
+							if(MainForm.roof_EleID[i,0]==0)
+								GL.Vertex3(MainForm.roof_x[i,j]+MainForm.GlobalX[0],  MainForm.roof_y[i,j]+MainForm.GlobalY[0],  MainForm.roof_z[i,j]+MainForm.GlobalZ[0]);//1
 							else
-								GL.Vertex3(MainForm.roof_x[here1,here2]+(MainForm.NodeX[MainForm.roof_EleID[here1,here2]]-MainForm.InitNodeX[MainForm.roof_EleID[here1,here2]]),  MainForm.roof_y[here1,here2]+(MainForm.NodeY[MainForm.roof_EleID[here1,here2]]-MainForm.InitNodeY[MainForm.roof_EleID[here1,here2]]),  MainForm.roof_z[here1,here2]+(MainForm.NodeZ[MainForm.roof_EleID[here1,here2]]-MainForm.InitNodeZ[MainForm.roof_EleID[here1,here2]]));//1
+								GL.Vertex3(MainForm.roof_x[i,j]+(MainForm.NodeX[MainForm.roof_EleID[i,j]]-MainForm.InitNodeX[MainForm.roof_EleID[i,j]]),  MainForm.roof_y[i,j]+(MainForm.NodeY[MainForm.roof_EleID[i,j]]-MainForm.InitNodeY[MainForm.roof_EleID[i,j]]),  MainForm.roof_z[i,j]+(MainForm.NodeZ[MainForm.roof_EleID[i,j]]-MainForm.InitNodeZ[MainForm.roof_EleID[i,j]]));//1
 							}
 						GL.End();
 						}
@@ -1887,16 +1887,16 @@ namespace wallstat1
 					GL.LineWidth(1.0f);
 					
 					
-					for(here1=1;here1<MainForm.roof_N+1;here1++)
+					for(i=1;i<MainForm.roof_N+1;i++)
 						{
 						GL.Begin(BeginMode.Polygon);
 						GL.Normal3(0,0,1);//天面
-						for(here2=0;here2<MainForm.roof_number[here1];here2++)
+						for(j=0;j<MainForm.roof_number[i];j++)
 							{
-							if(MainForm.roof_EleID[here1,0]==0)
-								GL.Vertex3(MainForm.roof_x[here1,here2]+MainForm.GlobalX[0],  MainForm.roof_y[here1,here2]+MainForm.GlobalY[0],  MainForm.roof_z[here1,here2]+MainForm.GlobalZ[0]);//1
+							if(MainForm.roof_EleID[i,0]==0)
+								GL.Vertex3(MainForm.roof_x[i,j]+MainForm.GlobalX[0],  MainForm.roof_y[i,j]+MainForm.GlobalY[0],  MainForm.roof_z[i,j]+MainForm.GlobalZ[0]);//1
 							else
-								GL.Vertex3(MainForm.roof_x[here1,here2]+(MainForm.NodeX[MainForm.roof_EleID[here1,here2]]-MainForm.InitNodeX[MainForm.roof_EleID[here1,here2]]),  MainForm.roof_y[here1,here2]+(MainForm.NodeY[MainForm.roof_EleID[here1,here2]]-MainForm.InitNodeY[MainForm.roof_EleID[here1,here2]]),  MainForm.roof_z[here1,here2]+(MainForm.NodeZ[MainForm.roof_EleID[here1,here2]]-MainForm.InitNodeZ[MainForm.roof_EleID[here1,here2]]));//1
+								GL.Vertex3(MainForm.roof_x[i,j]+(MainForm.NodeX[MainForm.roof_EleID[i,j]]-MainForm.InitNodeX[MainForm.roof_EleID[i,j]]),  MainForm.roof_y[i,j]+(MainForm.NodeY[MainForm.roof_EleID[i,j]]-MainForm.InitNodeY[MainForm.roof_EleID[i,j]]),  MainForm.roof_z[i,j]+(MainForm.NodeZ[MainForm.roof_EleID[i,j]]-MainForm.InitNodeZ[MainForm.roof_EleID[i,j]]));//1
 							}
 						GL.End();
 						}
@@ -1992,7 +1992,7 @@ namespace wallstat1
 		/// <summary>
 		/// Draws a wire sphere of diameter 1
 		/// </summary>
-		void myglSolidSphere (int Nxy)
+		void myglWireSphere (int Nxy)
 			{
 			int	i,j,Nnode;
 			int[,] inod= new int[17,17];
