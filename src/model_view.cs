@@ -84,14 +84,14 @@ namespace wallstat1
 		float[] mat_diffuse_trans2  ;
 		float[] mat_diffuse_wall ;
 		float[] mat_diffuse_roof ;
-		public static float[] mat_diffuse_d0=new float[]{(float)(0xaa)/255f, (float)(0xaa)/255f, (float)(0xaa)/255f, (float)(wallstat1.on_off.trans)};
-		public static float[] mat_diffuse_d1=new float[]{(float)(0xff)/255f, (float)(0xff)/255f, (float)(0x00)/255f, (float)(wallstat1.on_off.trans)};
-		public static float[] mat_diffuse_d2=new float[]{(float)(0xff)/255f, (float)(0x7a)/255f, (float)(0x19)/255f, (float)(wallstat1.on_off.trans)};
-		public static float[] mat_diffuse_d3=new float[]{(float)(0xff)/255f, (float)(0x00)/255f, (float)(0x00)/255f, (float)(wallstat1.on_off.trans)};
-		public static int StressRed0=(int)(0xaa),StressGreen0=(int)(0xaa),StressBlue0=(int)(0xaa);		//Color setting of deformation
-		public static int StressRed1=(int)(0xff),StressGreen1=(int)(0xff),StressBlue1=(int)(0x00);		//Color setting of deformation
-		public static int StressRed2=(int)(0xff),StressGreen2=(int)(0x7a),StressBlue2=(int)(0x19);		//Color setting of deformation
-		public static int StressRed3=(int)(0xff),StressGreen3=(int)(0x00),StressBlue3=(int)(0x00);		//Color setting of deformation
+		public static float[] mat_diffuse_d0=new float[]{0xaa/255f, 0xaa/255f, 0xaa/255f, (float)wallstat1.on_off.trans};
+		public static float[] mat_diffuse_d1=new float[]{0xff/255f, 0xff/255f, 0x00/255f, (float)wallstat1.on_off.trans};
+		public static float[] mat_diffuse_d2=new float[]{0xff/255f, 0x7a/255f, 0x19/255f, (float)wallstat1.on_off.trans};
+		public static float[] mat_diffuse_d3=new float[]{0xff/255f, 0x00/255f, 0x00/255f, (float)wallstat1.on_off.trans};
+		public static int StressRed0=0xaa,StressGreen0=0xaa,StressBlue0=0xaa;		//Color setting of deformation
+		public static int StressRed1=0xff,StressGreen1=0xff,StressBlue1=0x00;		//Color setting of deformation
+		public static int StressRed2=0xff,StressGreen2=0x7a,StressBlue2=0x19;		//Color setting of deformation
+		public static int StressRed3=0xff,StressGreen3=0x00,StressBlue3=0x00;		//Color setting of deformation
 		
 		
 		///light
@@ -142,8 +142,8 @@ namespace wallstat1
 			mat_diffuse = new float[]{0xC8/255.0f, 0xA4/255.0f, 0x6E/255.0f, 1.0f};
 			mat_diffuse_trans = new float[]{0.5f, 0.5f, 0.5f, 0.5f};
 			mat_diffuse_trans2 = new float[]{0.5f, 0.5f, 0.5f, 0.2f};
-			mat_diffuse_wall = new float[]{0xC8/255.0f, 0xA4/255.0f, 0x6E/255.0f, (float)(wallstat1.on_off.trans)};
-			mat_diffuse_roof = new float[]{0x64/255.0f, 0x64/255.0f, 0x64/255.0f, (float)(wallstat1.on_off.trans)};
+			mat_diffuse_wall = new float[]{0xC8/255.0f, 0xA4/255.0f, 0x6E/255.0f, (float)wallstat1.on_off.trans};
+			mat_diffuse_roof = new float[]{0x64/255.0f, 0x64/255.0f, 0x64/255.0f, (float)wallstat1.on_off.trans};
 			roofMaterial = new Material[MainForm.roof_number.Length + 1];
 			quad = new GLSharp.Mesh();
 			}
@@ -352,16 +352,16 @@ namespace wallstat1
 			float[] mat_diffuse_blue_opaque={0x00/255.0f,0x00/255.0f,0xff/255.0f,1.0f};
 			float[] mat_diffuse_green={0x00/255.0f,0xff/255.0f,0x00/255.0f,1.0f};
 			
-			float[] mat_diffuse_yellow={0xff/255.0f,0xff/255.0f,0x00/255.0f,(float)(wallstat1.on_off.trans)};
-			float[] mat_diffuse_red_trans={0xff/255.0f,0x00/255.0f,0x00/255.0f,(float)(wallstat1.on_off.trans)};
+			float[] mat_diffuse_yellow={0xff/255.0f,0xff/255.0f,0x00/255.0f,(float)wallstat1.on_off.trans};
+			float[] mat_diffuse_red_trans={0xff/255.0f,0x00/255.0f,0x00/255.0f,(float)wallstat1.on_off.trans};
 			
-			float[] mat_diffuse_orange={1.0f,0.5f,0.1f,(float)(wallstat1.on_off.trans)};
+			float[] mat_diffuse_orange={1.0f,0.5f,0.1f,(float)wallstat1.on_off.trans};
 			
-			float[] mat_diffuse_wall={0xC8/255.0f,0xA4/255.0f,0x6E/255.0f,(float)(wallstat1.on_off.trans)};
+			float[] mat_diffuse_wall={0xC8/255.0f,0xA4/255.0f,0x6E/255.0f,(float)wallstat1.on_off.trans};
 			float[] mat_diffuse_wall2={0xC8/255.0f,0xA4/255.0f,0x6E/255.0f,0.3f};
 			
-			float[] mat_diffuse_roof={0x64/255.0f,0x64/255.0f,0x64/255.0f,(float)(wallstat1.on_off.trans)};
-			float[] mat_diffuse_green_trans={0x00/255.0f,0xff/255.0f,0x00/255.0f,(float)(wallstat1.on_off.trans)};
+			float[] mat_diffuse_roof={0x64/255.0f,0x64/255.0f,0x64/255.0f,(float)wallstat1.on_off.trans};
+			float[] mat_diffuse_green_trans={0x00/255.0f,0xff/255.0f,0x00/255.0f,(float)wallstat1.on_off.trans};
 			
 			if(bitmapGlyphDictionary==null)
 				bitmapGlyphDictionary = new BitmapGlyphDictionary(Context.HDC);
@@ -1912,7 +1912,7 @@ namespace wallstat1
 			GL.Scissor(0, 0, w_width, w_height);
 			GL.MatrixMode(MatrixMode.Projection);
 			GL.LoadIdentity();
-			aspectRatio=(double)w_height/(double)w_width;
+			aspectRatio=(double)w_height/w_width;
 			GL.Frustum(-1,1, -aspectRatio,aspectRatio,Plotter.nearZ,Plotter.farZ);
 			if(Plotter.walk)
 				{
@@ -1934,7 +1934,7 @@ namespace wallstat1
 			norm =Math.Sqrt(UpVector[0]*UpVector[0]+UpVector[1]*UpVector[1]+UpVector[2]*UpVector[2]);
 			
 			for(int l=0; l<3; l++)UpVector[l] /= norm;
-			cam.LookAt((float)view[0], (float)view[1], (float)view[2], (float)(Plotter.cnt[0]), (float)(Plotter.cnt[1]), (float)(Plotter.cnt[2]), (float)UpVector[0], (float)UpVector[1], (float)UpVector[2]);
+			cam.LookAt((float)view[0], (float)view[1], (float)view[2], (float)Plotter.cnt[0], (float)Plotter.cnt[1], (float)Plotter.cnt[2], (float)UpVector[0], (float)UpVector[1], (float)UpVector[2]);
 			}
 		
 		void Draw2D()
@@ -1960,7 +1960,7 @@ namespace wallstat1
 					for(int j=1;j<MainForm.Read_Nmax;j++)
 						{
 						GL.Begin(BeginMode.LineLoop);
-						GL.Vertex2(0.2+(double)(j-0)/MainForm.Read_Nmax*0.7, -0.95+(MainForm.GlobalX[j]-MainForm.Gx2)/(MainForm.Gx1-MainForm.Gx2)*0.30);
+						GL.Vertex2(0.2+(double)j/MainForm.Read_Nmax*0.7, -0.95+(MainForm.GlobalX[j]-MainForm.Gx2)/(MainForm.Gx1-MainForm.Gx2)*0.30);
 						GL.Vertex2(0.2+(double)(j+1)/MainForm.Read_Nmax*0.7, -0.95+(MainForm.GlobalX[j+1]-MainForm.Gx2)/(MainForm.Gx1-MainForm.Gx2)*0.30);
 						GL.End();
 						}
@@ -1971,7 +1971,7 @@ namespace wallstat1
 					for(int j=1;j<MainForm.Read_Nmax;j++)
 						{
 						GL.Begin(BeginMode.LineLoop);
-						GL.Vertex2(0.2+(double)(j-0)/MainForm.Read_Nmax*0.7, -0.95+(MainForm.GlobalY[j]-MainForm.Gy2)/(MainForm.Gy1-MainForm.Gy2)*0.30);
+						GL.Vertex2(0.2+(double)j/MainForm.Read_Nmax*0.7, -0.95+(MainForm.GlobalY[j]-MainForm.Gy2)/(MainForm.Gy1-MainForm.Gy2)*0.30);
 						GL.Vertex2(0.2+(double)(j+1)/MainForm.Read_Nmax*0.7, -0.95+(MainForm.GlobalY[j+1]-MainForm.Gy2)/(MainForm.Gy1-MainForm.Gy2)*0.30);
 						GL.End();
 						}
@@ -2013,11 +2013,11 @@ namespace wallstat1
 
 			for(i = 0;i <= Nxy;i++)
 				{
-				phai = (double)(2.0*Math.PI*i/Nxy);
+				phai = 2.0*Math.PI*i/Nxy;
 				
 				for(j = 0;j <= Nnode;j ++)
 					{
-					m = (Math.PI/2.0-Math.PI*j/(double)Nnode);
+					m = Math.PI/2.0-Math.PI*j/Nnode;
 					posi[inod[i, j],0] = (float)(0.5*Math.Cos(phai)*Math.Cos(m));
 					posi[inod[i, j],1] = (float)(0.5*Math.Sin(phai)*Math.Cos(m));
 					posi[inod[i, j],2] = (float)(0.5*Math.Sin(m));
