@@ -35,11 +35,11 @@ namespace wallstat1
 		{
 			Text = "wallstat1";
 			ClientSize = new Size(790, 640);
-			Caption("Trajectory (.trj)", 30, 8);
-			Caption("X", 350, 8);
-			Caption("Y", 404, 8);
-			Caption("Angle", 458, 8);
-			Caption("Roof (.csv)", 520, 8);
+			AddLabel("Trajectory (.trj)", 30, 8);
+			AddLabel("X", 350, 8);
+			AddLabel("Y", 404, 8);
+			AddLabel("Angle", 458, 8);
+			AddLabel("Roof (.csv)", 520, 8);
 			Row(1, out textBox1, out button1, button1_Click, out x_0, out y_0, out deg1, out r1, out button13, button13_Click);
 			Row(2, out textBox5, out button8, button8_Click, out x1, out y1, out deg2, out r2, out button20, button20_Click);
 			Row(3, out textBox6, out button9, button9_Click, out x2, out y2, out deg3, out r3, out button21, button21_Click);
@@ -61,19 +61,19 @@ namespace wallstat1
 			Row(19, out TrajFile19, out button47, button47_Click, out StartX18, out StartY18, out Angle19, out RoofFile19, out button41, button41_Click);
 			Row(20, out TrajFile20, out button48, button48_Click, out StartX19, out StartY19, out Angle20, out RoofFile20, out button42, button42_Click);
 
-			Caption("Result (.csv)", 8, 523);
-			textBox3 = Box(120, 520, 400, "");
-			button11 = Knob(522, 519, "...", button11_Click);
-			Caption("Measurement", 8, 551);
-			textBox4 = Box(120, 548, 400, "");
-			button7 = Knob(522, 547, "...", button7_Click);
-			Caption("Start step", 8, 583);
-			textBox9 = Box(120, 580, 70, "1");
-			Caption("End step", 200, 583);
-			textBox10 = Box(260, 580, 70, "50000");
-			Caption("Steps read", 350, 583);
-			label5 = Caption("0", 430, 583);
-			button12 = Knob(560, 576, "Play", button12_Click);
+			AddLabel("Result (.csv)", 8, 523);
+			textBox3 = AddTextBox(120, 520, 400, "");
+			button11 = AddButton(522, 519, "...", button11_Click);
+			AddLabel("Measurement", 8, 551);
+			textBox4 = AddTextBox(120, 548, 400, "");
+			button7 = AddButton(522, 547, "...", button7_Click);
+			AddLabel("Start step", 8, 583);
+			textBox9 = AddTextBox(120, 580, 70, "1");
+			AddLabel("End step", 200, 583);
+			textBox10 = AddTextBox(260, 580, 70, "50000");
+			AddLabel("Steps read", 350, 583);
+			label5 = AddLabel("0", 430, 583);
+			button12 = AddButton(560, 576, "Play", button12_Click);
 			button12.Size = new Size(120, 28);
 			button12.Enabled = false;
 
@@ -89,17 +89,17 @@ namespace wallstat1
 		private void Row(int k, out TextBox trajectory, out Button loadTrajectory, EventHandler trajectoryClick, out TextBox x, out TextBox y, out TextBox angle, out TextBox roofFile, out Button loadRoof, EventHandler roofClick)
 		{
 			int top = 30 + 24 * (k - 1);
-			Caption(k.ToString(), 8, top + 3);
-			trajectory = Box(30, top, 280, "");
-			loadTrajectory = Knob(312, top - 1, "...", trajectoryClick);
-			x = Box(350, top, 50, "0");
-			y = Box(404, top, 50, "0");
-			angle = Box(458, top, 50, "0");
-			roofFile = Box(520, top, 220, "");
-			loadRoof = Knob(742, top - 1, "...", roofClick);
+			AddLabel(k.ToString(), 8, top + 3);
+			trajectory = AddTextBox(30, top, 280, "");
+			loadTrajectory = AddButton(312, top - 1, "...", trajectoryClick);
+			x = AddTextBox(350, top, 50, "0");
+			y = AddTextBox(404, top, 50, "0");
+			angle = AddTextBox(458, top, 50, "0");
+			roofFile = AddTextBox(520, top, 220, "");
+			loadRoof = AddButton(742, top - 1, "...", roofClick);
 		}
 
-		private TextBox Box(int left, int top, int width, string text)
+		private TextBox AddTextBox(int left, int top, int width, string text)
 		{
 			TextBox box = new TextBox();
 			box.Location = new Point(left, top);
@@ -109,7 +109,7 @@ namespace wallstat1
 			return box;
 		}
 
-		private Button Knob(int left, int top, string text, EventHandler click)
+		private Button AddButton(int left, int top, string text, EventHandler click)
 		{
 			Button button = new Button();
 			button.Location = new Point(left, top);
@@ -121,7 +121,7 @@ namespace wallstat1
 			return button;
 		}
 
-		private Label Caption(string text, int left, int top)
+		private Label AddLabel(string text, int left, int top)
 		{
 			Label label = new Label();
 			label.Location = new Point(left, top);
