@@ -1,8 +1,5 @@
 using System;
 using System.IO;
-using OpenTK;
-using OpenTK.Graphics;
-using OpenTK.Graphics.OpenGL;
 using System.Windows.Forms;
 using System.Text;
 
